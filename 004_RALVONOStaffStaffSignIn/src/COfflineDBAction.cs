@@ -1,0 +1,9 @@
+namespace RALVONO.Staff.StaffSignIn
+{
+	/// <summary>
+	/// Has no members.
+	/// </summary>
+	public class COfflineDBAction
+	{
+	}
+}
