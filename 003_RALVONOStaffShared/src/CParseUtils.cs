@@ -72,36 +72,6 @@ namespace RALVONO.Staff.Shared {
         }
 
 
-        public static bool ParsePlanType(BaseDS.TPlanTypesDataTable dt, string sInput, out Int16 nPlanTypeID) {
-            nPlanTypeID = 0;
-            if (sInput.IndexOf(":") > 0) {
-                sInput = sInput.Substring(0, sInput.IndexOf(":")).Trim();
-            }
-
-            // Search by labelname
-            foreach (BaseDS.TPlanTypesRow dr in dt) {
-                if (string.Compare(dr.sLabel, sInput, true) == 0) {
-                    nPlanTypeID = dr.nPlanTypeID;
-                    return true;
-                }
-
-                if (string.Compare(dr.sShortCode, sInput, true) == 0 && dr.sShortCode.Trim().Length > 0) {
-                    nPlanTypeID = dr.nPlanTypeID;
-                    return true;
-                }
-            }
-
-            foreach (BaseDS.TPlanTypesRow dr in dt) {
-                if (dr.sLabel.ToUpper().LastIndexOf(sInput.ToUpper()) == 0) {
-                    nPlanTypeID = dr.nPlanTypeID;
-                    return true;
-                }
-            }
-
-            return false;
-        }
-
-
         public class IntervalResult {
             public Int16 ntBegin;
             public Int16 ntEnd;

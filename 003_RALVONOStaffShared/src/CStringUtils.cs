@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Collections;
 using System.Runtime.InteropServices;
-using RALVONO.MultiLang;
+using MultiLang;
 
 namespace RALVONO.Staff.Shared
 {

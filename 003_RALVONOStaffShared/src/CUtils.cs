@@ -355,38 +355,38 @@ namespace RALVONO.Staff.Shared {
           /// </summary>
           public static decimal RoundHrs( decimal fHrs, byte nHrsRounding ) {
                switch ( nHrsRounding ) {
-                    case (byte)HoursRounding.None:
+                    case (byte)HrsRounding.None:
                     return fHrs;
 
-                    case (byte)HoursRounding.Round00Off:
+                    case (byte)HrsRounding.RoundHourOff:
                     return decimal.Floor( fHrs + 0.5M );
 
-                    case (byte)HoursRounding.Round00OffDown:
+                    case (byte)HrsRounding.RoundHourDown:
                     return decimal.Floor( fHrs );
 
-                    case (byte)HoursRounding.Round00OffUp:
+                    case (byte)HrsRounding.RoundHourUp:
                     // Adding 0.999 rounds up only when the fraction is above 0.001, e.g. 7.0005
-                    // stays 7. Round05OffUp and Round025OffUp behave the same way after scaling.
+                    // stays 7. RoundHalfHourUp and RoundQuarterUp behave the same way after scaling.
                     return decimal.Floor( fHrs + 0.999M );
 
-                    case (byte)HoursRounding.Round05Off:
+                    case (byte)HrsRounding.RoundHalfHourOff:
                     // Scales to half hours, rounds half up, then scales back: 7.3 -> 14.6 + 0.5 ->
                     // 15 -> 7.5.
                     return decimal.Floor( 0.5M + 2M * fHrs ) / 2M;
 
-                    case (byte)HoursRounding.Round05OffDown:
+                    case (byte)HrsRounding.RoundHalfHourDown:
                     return decimal.Floor( 2M * fHrs ) / 2M;
 
-                    case (byte)HoursRounding.Round05OffUp:
+                    case (byte)HrsRounding.RoundHalfHourUp:
                     return decimal.Floor( 0.999M + 2M * fHrs ) / 2M;
 
-                    case (byte)HoursRounding.Round025Off:
+                    case (byte)HrsRounding.RoundQuarterOff:
                     return decimal.Floor( 0.5M + 4M * fHrs ) / 4M;
 
-                    case (byte)HoursRounding.Round025OffDown:
+                    case (byte)HrsRounding.RoundQuarterDown:
                     return decimal.Floor( 4M * fHrs ) / 4M;
 
-                    case (byte)HoursRounding.Round025OffUp:
+                    case (byte)HrsRounding.RoundQuarterUp:
                     return decimal.Floor( 0.999M + 4M * fHrs ) / 4M;
                }
                return fHrs;

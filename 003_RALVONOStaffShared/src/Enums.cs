@@ -613,6 +613,17 @@ namespace RALVONO.Staff.Shared
 		SignedOut = 4
 	}
 
+	/// <summary>
+	/// What an action queued while offline does, stored in TOfflineActions.nActionType.
+	/// </summary>
+	public enum SignInOfflineActionType
+	{
+		SIGN_IN = 1,
+		SIGN_OUT = 2,
+		BREAK_START = 3,
+		BREAK_END = 4
+	}
+
 	public enum SignInControlControlType
 	{
 		Label = 4,

@@ -344,15 +344,6 @@ namespace RALVONO.Staff.Shared
 		Any = 2,
 	}
 
-	/// <summary>
-	/// Same values as PayViewType.MonthPayed and PayViewType.HrsPayed.
-	/// </summary>
-	public enum PayType
-	{
-		MonthPayed = 4,
-		HrsPayed = 5,
-	}
-
 	public enum Child
 	{
 		None = 1,
@@ -1054,5 +1045,35 @@ namespace RALVONO.Staff.Shared
 		/// Set to 4, so 3 is unused.
 		/// </summary>
 		SearchRecordID				= 4,
+	}
+
+	public enum ClientFileGroup
+	{
+		OracleClient				= 4,
+	}
+
+	public enum DataExportType
+	{
+		None						= 1,
+		Lovbjerg					= 4,
+		Pbj,
+	}
+
+	/// <summary>
+	/// Starts at 4: Request 4, Processing 5, Done 6, Abandoned 7.
+	/// </summary>
+	public enum GeneralReportTaskStatus
+	{
+		Request						= 4,
+		Processing,
+		Done,
+		Abandoned,
+	}
+
+	public enum GridColType
+	{
+		None						= 1,
+		EmployeeGridColumn			= 4,
+		WeekGridColumn,
 	}
 }

@@ -10,6 +10,13 @@ namespace RALVONO.Staff.Shared
 		bool Contains(T item);
 	}
 
+	/// <summary>
+	/// A node of a tree holding a T.
+	/// </summary>
+	public interface INode<T>
+	{
+	}
+
 	public interface IEnumerableCollectionPair<T>
 	{
 		/// <summary>

@@ -3,6 +3,13 @@ using System.Data;
 
 namespace RALVONO.Staff.Shared
 {
+	/// <summary>
+	/// The user a container commits its changes for.
+	/// </summary>
+	public interface IUser
+	{
+	}
+
 	public interface ISession
 	{
 		/// <summary>

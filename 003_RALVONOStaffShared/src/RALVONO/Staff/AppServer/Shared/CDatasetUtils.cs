@@ -366,68 +366,14 @@ namespace RALVONO.Staff.AppServer.Shared
     {
       switch (sName)
       {
-        case "AssignDS":
-          return new RALVONO.Staff.Shared.AssignDS();
-        case "BaseDS":
-          return new RALVONO.Staff.Shared.BaseDS();
-        case "CommisionDS":
-          return new RALVONO.Staff.Shared.CommisionDS();
         case "EmployeeDS":
           return new RALVONO.Staff.Shared.EmployeeDS();
-        case "EmpTypeDS":
-          return new RALVONO.Staff.Shared.EmpTypeDS();
-        case "MissingPlanDS":
-          return new RALVONO.Staff.Shared.MissingPlanDS();
-        case "OvertimeDS":
-          return new RALVONO.Staff.Shared.OvertimeDS();
-        case "PayExportSettingsDS":
-          return new RALVONO.Staff.Shared.PayExportSettingsDS();
-        case "PlanDS":
-          return new RALVONO.Staff.Shared.PlanDS();
-        case "ScheduleStatusDS":
-          return new RALVONO.Staff.Shared.ScheduleStatusDS();
-        case "SettingDS":
-          return new RALVONO.Staff.Shared.SettingDS();
-        case "UserDS":
-          return new RALVONO.Staff.Shared.UserDS();
-        case "UserMessageDS":
-          return new RALVONO.Staff.Shared.UserMessageDS();
-        case "VacationDS":
-          return new RALVONO.Staff.Shared.VacationDS();
-        case "ViewDS":
-          return new RALVONO.Staff.Shared.ViewDS();
-        case "WorkPlaceDS":
-          return new RALVONO.Staff.Shared.WorkPlaceDS();
         case "SignInDS":
           return new RALVONO.Staff.Shared.SignInDS();
         case "SignInSettingsDS":
           return new RALVONO.Staff.Shared.SignInSettingsDS();
-        case "EmpBuyDS":
-          return new RALVONO.Staff.Shared.EmpBuyDS();
-        case "SMSDS":
-          return new RALVONO.Staff.Shared.SMSDS();
-        case "ExtraPayDS":
-          return new RALVONO.Staff.Shared.ExtraPayDS();
-        case "BudgetDataDS":
-          return new RALVONO.Staff.Shared.BudgetDataDS();
-        case "EmployeeIncommingDS":
-          return new RALVONO.Staff.Shared.EmployeeIncommingDS();
         case "SignInOfflineDS":
           return new RALVONO.Staff.Shared.SignInOfflineDS();
-        case "SignInTablesDS":
-          return new RALVONO.Staff.Shared.SignInTablesDS();
-        case "ReportDS":
-          return new RALVONO.Staff.Shared.ReportDS();
-        case "DataChangeLogDS":
-          return new RALVONO.Staff.Shared.DataChangeLogDS();
-        case "NotificationDS":
-          return new RALVONO.Staff.Shared.NotificationDS();
-        case "EmpMessageDS":
-          return new RALVONO.Staff.Shared.EmpMessageDS();
-        case "RequestDS":
-          return new RALVONO.Staff.Shared.RequestDS();
-        case "LoginDS":
-          return new RALVONO.Staff.Shared.LoginDS();
         default:
           throw new Exception("Unknown Dataset Type specied: " + sName);
       }
@@ -445,210 +391,12 @@ namespace RALVONO.Staff.AppServer.Shared
         case "":
         case "Unknown":
           return null;
-        case "TConfiguration":
-          return new RALVONO.Staff.Shared.BaseDS.TConfigurationDataTable();
-        case "TDayPlanExtras":
-          return new RALVONO.Staff.Shared.PlanDS.TDayPlanExtrasDataTable();
-        case "TPlans":
-          return new RALVONO.Staff.Shared.PlanDS.TPlansDataTable();
-        case "TAssignPlans":
-          return new RALVONO.Staff.Shared.AssignDS.TAssignPlansDataTable();
-        case "TAssignSchedules":
-          return new RALVONO.Staff.Shared.AssignDS.TAssignSchedulesDataTable();
-        case "TCommisions":
-          return new RALVONO.Staff.Shared.CommisionDS.TCommisionsDataTable();
         case "TEmployees":
           return new RALVONO.Staff.Shared.EmployeeDS.TEmployeesDataTable(true);
-        case "TEmpVacationData":
-          return new RALVONO.Staff.Shared.EmployeeDS.TEmpVacationDataDataTable();
-        case "TEmpWorkplaces":
-          return new RALVONO.Staff.Shared.EmployeeDS.TEmpWorkplacesDataTable();
-        case "TRelEmp_Qual":
-          return new RALVONO.Staff.Shared.EmployeeDS.TRelEmp_QualDataTable();
-        case "TRelEmp_Group":
-          return new RALVONO.Staff.Shared.EmployeeDS.TRelEmp_GroupDataTable();
-        case "TEmployments":
-          return new RALVONO.Staff.Shared.EmployeeDS.TEmploymentsDataTable();
-        case "TEmployeeNotes":
-          return new RALVONO.Staff.Shared.EmployeeDS.TEmployeeNotesDataTable();
-        case "TEmp_PayPeriod":
-          return new RALVONO.Staff.Shared.EmployeeDS.TEmp_PayPeriodDataTable();
-        case "TPlanPayRules":
-          return new RALVONO.Staff.Shared.EmpTypeDS.TPlanPayRulesDataTable();
-        case "TEmpTypeData":
-          return new RALVONO.Staff.Shared.EmpTypeDS.TEmpTypeDataDataTable();
-        case "TMissingPlans":
-          return new RALVONO.Staff.Shared.MissingPlanDS.TMissingPlansDataTable();
-        case "TOvertimeInst":
-          return new RALVONO.Staff.Shared.OvertimeDS.TOvertimeInstDataTable();
-        case "TOvertimeSettings":
-          return new RALVONO.Staff.Shared.OvertimeDS.TOvertimeSettingsDataTable();
-        case "TDayPlanOvertime":
-          return new RALVONO.Staff.Shared.OvertimeDS.TDayPlanOvertimeDataTable();
-        case "TPayExport_Elements":
-          return new RALVONO.Staff.Shared.PayExportSettingsDS.TPayExport_ElementsDataTable();
-        case "TScheduleApprovements":
-          return new RALVONO.Staff.Shared.ScheduleStatusDS.TScheduleApprovementsDataTable();
-        case "TScheduling":
-          return new RALVONO.Staff.Shared.ScheduleStatusDS.TSchedulingDataTable();
-        case "TUsers":
-          return new RALVONO.Staff.Shared.UserDS.TUsersDataTable();
-        case "TUserWorkPlaces":
-          return new RALVONO.Staff.Shared.UserDS.TUserWorkPlacesDataTable();
-        case "TUserGroupSettings":
-          return new RALVONO.Staff.Shared.UserDS.TUserGroupSettingsDataTable();
-        case "TMessageAck":
-          return new RALVONO.Staff.Shared.UserMessageDS.TMessageAckDataTable();
-        case "TWorkPlaceTypes":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TWorkPlaceTypesDataTable();
-        case "TWorkPlaces":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TWorkPlacesDataTable();
-        case "TPlanApprovalSettings":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TPlanApprovalSettingsDataTable();
-        case "TPayPeriods":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TPayPeriodsDataTable();
-        case "TQualifications":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TQualificationsDataTable();
-        case "TWorkFunctions":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TWorkFunctionsDataTable();
-        case "TAssignGroups":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TAssignGroupsDataTable();
-        case "TEmpTypeSeries":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TEmpTypeSeriesDataTable();
-        case "TDayLabels":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TDayLabelsDataTable();
-        case "TNotes":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TNotesDataTable();
-        case "TContracts":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TContractsDataTable();
-        case "TAssignSets":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TAssignSetsDataTable();
-        case "TPayExport_Batches":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TPayExport_BatchesDataTable();
-        case "TCashierRights":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TCashierRightsDataTable();
-        case "TPayExport_Types":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TPayExport_TypesDataTable();
-        case "TDemandElements":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TDemandElementsDataTable();
-        case "TDayLabelElements":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TDayLabelElementsDataTable();
-        case "TOccupations":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TOccupationsDataTable();
-        case "TAssignSetElements":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TAssignSetElementsDataTable();
-        case "TRelWorkPlace_WorkPlaceSetting":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TRelWorkPlace_WorkPlaceSettingDataTable();
-        case "TRelWorkPlace_PayType":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TRelWorkPlace_PayTypeDataTable();
-        case "TEmpGroups":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TEmpGroupsDataTable();
-        case "TSMSAutoSchedules":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TSMSAutoSchedulesDataTable();
-				case "TControlValidations":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TControlValidationsDataTable();
-				case "TEmpTypeValidations":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TEmpTypeValidationsDataTable();
-        case "TEmpBuys":
-					return new RALVONO.Staff.Shared.EmpBuyDS.TEmpBuysDataTable();
-				case "TExtraPay_Sets":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TExtraPay_SetsDataTable();
-        case "TExtraPay_Categories":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TExtraPay_CategoriesDataTable();
-        case "TExtraPay_Elements":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TExtraPay_ElementsDataTable();
-        case "TSignInUserControls":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TSignInUserControlsDataTable();
-				case "TPlanFlags":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TPlanFlagsDataTable();
-        case "TRelDPE_PlanFlag":
-          return new RALVONO.Staff.Shared.PlanDS.TRelDPE_PlanFlagDataTable();
-        case "TRelAssignSchedule_PlanFlag":
-          return new RALVONO.Staff.Shared.AssignDS.TRelAssignSchedule_PlanFlagDataTable();
-        case "TAutoNotifications":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TAutoNotificationsDataTable();
-        case "TEmploymentDataHelpers":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TEmploymentDataHelpersDataTable();
-        case "VEmpDayExtraPay":
-          return new RALVONO.Staff.Shared.ExtraPayDS.VEmpDayExtraPayDataTable();
-        case "TBudgetData":
-          return new RALVONO.Staff.Shared.BudgetDataDS.TBudgetDataDataTable();
-        case "TEmployees_Incomming":
-          return new RALVONO.Staff.Shared.EmployeeIncommingDS.TEmployees_IncommingDataTable();
-        case "TDayLabelRuleSets":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TDayLabelRuleSetsDataTable();
-        case "TDayLabelRules":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TDayLabelRulesDataTable();
-        case "TWorkPlaceGroups":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TWorkPlaceGroupsDataTable();
-        case "TRelWorkPlaceGroup_WorkPlace":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TRelWorkPlaceGroup_WorkPlaceDataTable();
-        case "TWebFrames":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TWebFramesDataTable();
-        case "TRelUser_WorkPlaceGroup":
-          return new RALVONO.Staff.Shared.UserDS.TRelUser_WorkPlaceGroupDataTable();
-        case "TOccupationAutoRules":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TOccupationAutoRulesDataTable();
         case "TOfflineActions":
           return new RALVONO.Staff.Shared.SignInOfflineDS.TOfflineActionsDataTable();
         case "TSignInUserMessages":
           return new RALVONO.Staff.Shared.SignInOfflineDS.TSignInUserMessagesDataTable();
-        case "TReimbursement_Sets":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TReimbursement_SetsDataTable();
-        case "TReimbursement_Elements":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TReimbursement_ElementsDataTable();
-        case "TRelDPE_ReimbursementSet":
-          return new RALVONO.Staff.Shared.PlanDS.TRelDPE_ReimbursementSetDataTable();
-        case "TGridColSums":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TGridColSumsDataTable();
-        case "TSignIns":
-          return new RALVONO.Staff.Shared.SignInTablesDS.TSignInsDataTable();
-        case "TSignInBreaks":
-          return new RALVONO.Staff.Shared.SignInTablesDS.TSignInBreaksDataTable();
-        case "TReportParams":
-          return new RALVONO.Staff.Shared.ReportDS.TReportParamsDataTable();
-        case "TReport":
-          return new RALVONO.Staff.Shared.ReportDS.TReportsDataTable();
-        case "TDataChangeLogs":
-          return new RALVONO.Staff.Shared.DataChangeLogDS.TDataChangeLogsDataTable();
-        case "TColumnNames":
-          return new RALVONO.Staff.Shared.DataChangeLogDS.TColumnNamesDataTable();
-        case "VUsers":
-          return new RALVONO.Staff.Shared.DataChangeLogDS.VUsersDataTable();
-        case "TPlanChangeLogs":
-          return new RALVONO.Staff.Shared.DataChangeLogDS.TPlanChangeLogsDataTable();
-        case "TCustomerNotes":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TCustomerNotesDataTable();
-        case "TNotificationElements":
-          return new RALVONO.Staff.Shared.NotificationDS.TNotificationElementsDataTable();
-        case "TNotificationTriggers":
-          return new RALVONO.Staff.Shared.NotificationDS.TNotificationTriggersDataTable();
-        case "TPay_Sets":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TPay_SetsDataTable();
-        case "TPay_Elements":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TPay_ElementsDataTable();
-        case "TRelPaySet_EmpTypeData":
-          return new RALVONO.Staff.Shared.EmpTypeDS.TRelPaySet_EmpTypeDataDataTable();
-        case "TAutoBreaks":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TAutoBreaksDataTable();
-        case "TUserTemplates":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TUserTemplatesDataTable();
-        case "TUserTemplateSettings":
-          return new RALVONO.Staff.Shared.WorkPlaceDS.TUserTemplateSettingsDataTable();
-        case "TEmpMessages":
-          return new RALVONO.Staff.Shared.EmpMessageDS.TEmpMessagesDataTable();
-        case "TEmpMessageTargets":
-          return new RALVONO.Staff.Shared.EmpMessageDS.TEmpMessageTargetsDataTable();
-        case "TEmpMessageElements":
-          return new RALVONO.Staff.Shared.EmpMessageDS.TEmpMessageElementsDataTable();
-        case "TRequests":
-          return new RALVONO.Staff.Shared.RequestDS.TRequestsDataTable();
-        case "TRequestBids":
-          return new RALVONO.Staff.Shared.RequestDS.TRequestBidsDataTable();
-        case "TUserLogins":
-          return new RALVONO.Staff.Shared.LoginDS.TUserLoginsDataTable();
-        case "TUserBlocked":
-          return new RALVONO.Staff.Shared.LoginDS.TUserBlockedDataTable();
         default:
           throw new Exception("Unknown Dataset Type specied: " + sName);
       }
