@@ -247,7 +247,7 @@ namespace RALVONO.Staff.DALC
 		/// <param name="sCommand">The command name</param>
 		/// <param name="parameters">The parameters</param>
 		/// <param name="sTables">The table array</param>
-		public void FillDataSet(DataSet dsData, string sCommand, object[] parameters, string[] sTables)
+		public void FillDataSet(DataSet dsData, string sCommand, object[] parameters, params string[] sTables)
 		{
 			TimeSpan	ts;
 			DateTime	dtStart;
@@ -321,7 +321,7 @@ namespace RALVONO.Staff.DALC
 		/// <summary>
 		/// Executes a command within a command object on the server.
 		/// </summary>
-		public object ExecuteScalarObject(string sCommand, object[] parameters)
+		public object ExecuteScalarObject(string sCommand, params object[] parameters)
 		{
 			try
 			{
@@ -385,7 +385,7 @@ namespace RALVONO.Staff.DALC
 		/// <param name="parameters">Command parameters.</param>
 		/// <returns>The int value.</returns>
 		public int ExecuteScalarInt(
-			string sCommand, object[] parameters)
+			string sCommand, params object[] parameters)
 		{
 			try 
 			{
@@ -722,7 +722,7 @@ namespace RALVONO.Staff.DALC
 		/// <summary>
 		/// Executes a command within a command object on the server.
 		/// </summary>
-		public int ExecuteNonQuery(string sCommand, object[] parameters)
+		public int ExecuteNonQuery(string sCommand, params object[] parameters)
 		{
 			//notify the client that is performing a long op
 			OnServerRequestBegin();

@@ -484,7 +484,7 @@ namespace RALVONO.Staff.DALC
 
 		public int AttemptLogin(string sLoginData, ref int nUserID)
 		{
-			return _rmServer.AttemptLogin(sLoginData, out nUserID);
+			return _rmServer.AttemptLogin(sLoginData, ref nUserID);
 		}
 	}
 }
