@@ -59,8 +59,15 @@ namespace RALVONO.Staff.DALC
             rc._rmServer = (IAppService)Activator.GetObject(typeof(IAppService),sUrl);
 
             System.Collections.IDictionary dict = ChannelServices.GetChannelSinkProperties(rc._rmServer);
-            dict["timeout"] = 180000;
-            dict["connectionTimeout"] = 180000;
+            try
+            {
+                dict["timeout"] = 180000;
+                dict["connectionTimeout"] = 180000;
+            }
+            catch (NotSupportedException)
+            {
+                // Mono gives the sink properties read-only; its channel keeps its own timeouts.
+            }
 
 			return rc;
 		}

@@ -25,6 +25,7 @@ namespace RALVONO.Staff.Shared
 		public partial class TEmployeesDataTable : DataTable
 		{
 			public TEmployeesDataTable(bool bInit) : base("TEmployees") { }
+			protected override DataTable CreateInstance() { return new TEmployeesDataTable(true); }
 		}
 	}
 }

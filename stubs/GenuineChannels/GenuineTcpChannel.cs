@@ -126,6 +126,9 @@ namespace Belikov.GenuineChannels.GenuineTcp
 			public IMessage SyncProcessMessage(IMessage msg)
 			{
 				IMessage ret;
+				string sUri = msg.Properties["__Uri"] as string;
+				if (IsGenuine(sUri))
+					msg.Properties["__Uri"] = ToTcp(sUri);
 				try
 				{
 					ret = _next.SyncProcessMessage(msg);
