@@ -147,6 +147,12 @@ namespace RALVONO.Staff.Shared
         }
 
         [DebuggerStepThrough]
+        public int GetIntRegistryValue(string sKey, int nDefaultValue)
+        {
+            return GetIntRegistryValue("", sKey, nDefaultValue);
+        }
+
+        [DebuggerStepThrough]
         public bool GetBoolRegistryValue(string sCategory, string sKey, bool bDefault)
         {
             if (bDefault)

@@ -4,6 +4,14 @@ using System.Globalization;
 
 namespace RALVONO.Staff.Shared
 {
+    /// <summary>
+    /// Values of IAppService.GetStatus.
+    /// </summary>
+    public static class ConnectType
+    {
+        public const int Online = 2;
+    }
+
     public class Const
     {
         public const TraceCategoryFlag CurrentTrace = (TraceCategoryFlag.DataBase | 

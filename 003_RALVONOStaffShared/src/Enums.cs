@@ -705,7 +705,18 @@ namespace RALVONO.Staff.Shared
 		Local = 3,
 		Delta = 4,
 		Gamma = 5,
-		LivePreRelease = 6
+		LivePreRelease = 6,
+		Release = 7,
+		AlfaTest = 8,
+		BetaTest = 9,
+		GammaTest = 10,
+		DeltaTest = 11,
+		Debug = 12,
+		AppServerTCPTest = 13,
+		VERSION_STAGING = 14,
+		VERSION_TEST = 15,
+		VERSION_UNSPECIFIED = 16,
+		VERSION_PRODUCTION = Release
 	}
 
 	/// <summary>

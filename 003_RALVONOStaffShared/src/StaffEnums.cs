@@ -183,6 +183,7 @@ namespace RALVONO.Staff.Shared
 		Round15OffMinus60,
 		Round15Off4Up,
 		Round15Off12Up,
+		Up,
 	}
 
 	/// <summary>
@@ -473,6 +474,7 @@ namespace RALVONO.Staff.Shared
 		Warning,
 		Info,
 		Question,
+		Working,
 	}
 
 	public enum EmailReportOptions

@@ -661,6 +661,9 @@ namespace RALVONO.Staff.StaffSignIn
         private static void InitCommandLineParams()
         {
             string[] cmds = Environment.GetCommandLineArgs();
+            // AppSettings is read-only; it is opened so the values stay in memory for this run.
+            typeof(System.Collections.Specialized.NameObjectCollectionBase).GetProperty("IsReadOnly", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .SetValue(ConfigurationManager.AppSettings, false, null);
             foreach (string sCmd in cmds)
             {
                 if (!string.IsNullOrEmpty(sCmd) && sCmd[0] == '/')

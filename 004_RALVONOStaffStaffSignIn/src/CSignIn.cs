@@ -9,6 +9,14 @@ namespace RALVONO.Staff.StaffSignIn
 	/// </summary>
 	public class CSignIn
 	{
+		/// <summary>
+		/// Status values of a sign-in row, as SignInStatus.
+		/// </summary>
+		public enum State : byte
+		{
+			Present = (byte)SignInStatus.SignedIn
+		}
+
 		private CSignInContainer _cont;
 		private SignInDS.VSignInsRow _rwSignIn;
 

@@ -9,14 +9,14 @@ namespace RALVONO.Staff.StaffSignIn {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class MultiLang {
+    internal class MultiLangResources {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
         private static global::System.Globalization.CultureInfo resourceCulture;
         
         [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-        internal MultiLang() {
+        internal MultiLangResources() {
         }
         
         /// <summary>
@@ -26,7 +26,7 @@ namespace RALVONO.Staff.StaffSignIn {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("RALVONO.Staff.StaffSignIn.MultiLang", typeof(MultiLang).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("RALVONO.Staff.StaffSignIn.MultiLang", typeof(MultiLangResources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

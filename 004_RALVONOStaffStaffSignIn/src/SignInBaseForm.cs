@@ -301,12 +301,12 @@ namespace RALVONO.Staff.StaffSignIn
                         }
                         if (Settings.InterfaceType == InterfaceType.Keyboard)
                         {
-                            this.ShowSplashMessage(MessageStatus.MESSAGE_ERROR, "SignIn med arbejdsfunktion kræver ny opsætning. Kontakt Nordlys Software.");
+                            this.ShowSplashMessage(MessageStatus.Error, "SignIn med arbejdsfunktion kræver ny opsætning. Kontakt Nordlys Software.");
                             this.ResetState();
                         }
                         if (Settings.InterfaceType == InterfaceType.FingerPrint)
                         {
-                            this.ShowSplashMessage(MessageStatus.MESSAGE_ERROR, "SignIn med arbejdsfunktion kræver ny opsætning. Kontakt Nordlys Software.");
+                            this.ShowSplashMessage(MessageStatus.Error, "SignIn med arbejdsfunktion kræver ny opsætning. Kontakt Nordlys Software.");
                             this.ResetState();
                         }
                         break;
@@ -357,13 +357,13 @@ namespace RALVONO.Staff.StaffSignIn
                             {
                                 if (Settings.InterfaceType == InterfaceType.Keyboard)
                                 {
-                                    this.ShowSplashMessage(MessageStatus.MESSAGE_ERROR, ml.ml_string(33,
+                                    this.ShowSplashMessage(MessageStatus.Error, ml.ml_string(33,
                                         "SignIn af medarbejder uden planlagt vagt på tværs af butik, kræver ny opsætning. Kontakt Nordlys Software."));
                                     this.ResetState();
                                 }
                                 if (Settings.InterfaceType == InterfaceType.FingerPrint)
                                 {
-                                    this.ShowSplashMessage(MessageStatus.MESSAGE_ERROR, ml.ml_string(33,
+                                    this.ShowSplashMessage(MessageStatus.Error, ml.ml_string(33,
                                         "SignIn af medarbejder uden planlagt vagt på tværs af butik, kræver ny opsætning. Kontakt Nordlys Software."));
                                     this.ResetState();
                                 }
@@ -528,13 +528,13 @@ namespace RALVONO.Staff.StaffSignIn
                 {
                     sLabel.Append(" ");
                 }
-                if (breakRow != null && vsiRow.nCurrentStatus.Equals((byte)RALVONO.Staff.Shared.SignInStatus.ON_BREAK))
+                if (breakRow != null && vsiRow.nCurrentStatus.Equals((byte)RALVONO.Staff.Shared.SignInStatus.OnBreak))
                 {
                     sLabel.Append(" pause (" + CDT.FromPackedTime(breakRow.ntBegin).ToString("HH:mm") + ")");
                 }
                 else // Perhaps someone is on an offline break?
                 {
-                    if (SignInApp.IsOffline == true && vsiRow.nCurrentStatus.Equals((byte)RALVONO.Staff.Shared.SignInStatus.ON_BREAK))
+                    if (SignInApp.IsOffline == true && vsiRow.nCurrentStatus.Equals((byte)RALVONO.Staff.Shared.SignInStatus.OnBreak))
                     {
                         // First, let's find the offline break start action
                         DataRow[] rows = ((DataTable)ContSignIns.OfflineActions).Select("nEmpID = " + vsiRow.nEmpID);
@@ -834,7 +834,7 @@ namespace RALVONO.Staff.StaffSignIn
             {
                 RefreshSignedInPlanel();
                 if (_bForcedSignOut == false)
-                    ShowSplashMessage(MessageStatus.MESSAGE_OK, e.Label + ml.ml_string(36,": Pause afsluttet"));
+                    ShowSplashMessage(MessageStatus.Info, e.Label + ml.ml_string(36,": Pause afsluttet"));
 
             }
             catch (Exception ex)
@@ -848,7 +848,7 @@ namespace RALVONO.Staff.StaffSignIn
             try
             {
                 RefreshSignedInPlanel();
-                ShowSplashMessage(MessageStatus.MESSAGE_OK, e.Label + ml.ml_string(37,": Pause startet"));
+                ShowSplashMessage(MessageStatus.Info, e.Label + ml.ml_string(37,": Pause startet"));
             }
             catch (Exception ex)
             {
@@ -860,14 +860,14 @@ namespace RALVONO.Staff.StaffSignIn
         {
             try
             {
-                string sExtraTxt = Settings.GetUserControlLabel(SignInControlDisplayType.MESSAGE_AFTER_SIGN_OUT);
+                string sExtraTxt = Settings.GetUserControlLabel(SignInControlDisplayType.SignOutSplashLabel);
 
                 if (_bForcedSignOut == false)
-                    ShowSplashMessage(MessageStatus.MESSAGE_OK, e.sLabel + ml.ml_string(38,": Sign Ud") + Environment.NewLine + Environment.NewLine + sExtraTxt);
+                    ShowSplashMessage(MessageStatus.Info, e.sLabel + ml.ml_string(38,": Sign Ud") + Environment.NewLine + Environment.NewLine + sExtraTxt);
 
-                if (Settings.HasUserControlsAt(SignInControlDisplayType.AFTER_SIGN_OUT) == true)
+                if (Settings.HasUserControlsAt(SignInControlDisplayType.PostSignOut) == true)
                 {
-                    if (AddUserControlsToPanel(SignInControlDisplayType.AFTER_SIGN_OUT, e) == true)
+                    if (AddUserControlsToPanel(SignInControlDisplayType.PostSignOut, e) == true)
                     {
                         panelUserControls.Dock = DockStyle.Fill;
                         DisplayPanel(DisplayPanelEnum.CustomUserControls);
@@ -1060,7 +1060,7 @@ namespace RALVONO.Staff.StaffSignIn
         {
             try
             {
-                string extraTxt = Settings.GetUserControlLabel(SignInControlDisplayType.MESSAGE_AFTER_SIGN_IN);
+                string extraTxt = Settings.GetUserControlLabel(SignInControlDisplayType.SignInSplashLabel);
 
                 // User message on sign in
                 // Let's get the planned start and end time first...
@@ -1106,11 +1106,11 @@ namespace RALVONO.Staff.StaffSignIn
                         extraTxt);
                 }
 
-                ShowSplashMessage(MessageStatus.MESSAGE_OK, sMessage, 5);
+                ShowSplashMessage(MessageStatus.Info, sMessage, 5);
 
-                if (Settings.HasUserControlsAt(SignInControlDisplayType.AFTER_SIGN_IN))
+                if (Settings.HasUserControlsAt(SignInControlDisplayType.PostSignIn))
                 {
-                    if (AddUserControlsToPanel(SignInControlDisplayType.AFTER_SIGN_IN, e))
+                    if (AddUserControlsToPanel(SignInControlDisplayType.PostSignIn, e))
                     {
                         DisplayPanel(DisplayPanelEnum.CustomUserControls);
                     }
@@ -1377,7 +1377,7 @@ namespace RALVONO.Staff.StaffSignIn
                     string sError = "";
                     if (AttemptSignInOut(_sCurrentCode, out sError, ref bResetTouchState) == false)
                     {
-                        ShowSplashMessage(MessageStatus.MESSAGE_ERROR, sError, 4);
+                        ShowSplashMessage(MessageStatus.Error, sError, 4);
                     }
                 }
             }
@@ -1605,7 +1605,7 @@ namespace RALVONO.Staff.StaffSignIn
                 }
                 else
                 {
-                    SignInDS.VSignInsRow newRow = this.createNewOfflineSignInRow(row, SignInStatus.SIGNED_IN);
+                    SignInDS.VSignInsRow newRow = this.createNewOfflineSignInRow(row, SignInStatus.SignedIn);
                     ContSignIns.VSignIns.AddVSignInsRow(newRow);
                     listener_param.sLabel = newRow.sLabel;
                 }
@@ -1624,14 +1624,14 @@ namespace RALVONO.Staff.StaffSignIn
 
                 if (vsiRows.Length > 0)
                 {
-                    vsiRows[0].nCurrentStatus = (byte)SignInStatus.ON_BREAK;
+                    vsiRows[0].nCurrentStatus = (byte)SignInStatus.OnBreak;
                     vsiRows[0].bOffline = true;
                     listenerUs_param.Label = vsiRows[0].sLabel;
 
                 }
                 else
                 {
-                    SignInDS.VSignInsRow newRow = this.createNewOfflineSignInRow(row, SignInStatus.ON_BREAK);
+                    SignInDS.VSignInsRow newRow = this.createNewOfflineSignInRow(row, SignInStatus.OnBreak);
                     ContSignIns.VSignIns.AddVSignInsRow(newRow);
                     listenerUs_param.Label = newRow.sLabel;
                 }
@@ -1648,13 +1648,13 @@ namespace RALVONO.Staff.StaffSignIn
 
                 if (vsiRows.Length > 0)
                 {
-                    vsiRows[0].nCurrentStatus = (byte)SignInStatus.SIGNED_IN;
+                    vsiRows[0].nCurrentStatus = (byte)SignInStatus.SignedIn;
                     vsiRows[0].bOffline = true;
                     listenerUs_param.Label = vsiRows[0].sLabel; 
                 }
                 else
                 {
-                    SignInDS.VSignInsRow newRow = this.createNewOfflineSignInRow(row, SignInStatus.SIGNED_IN);
+                    SignInDS.VSignInsRow newRow = this.createNewOfflineSignInRow(row, SignInStatus.SignedIn);
                     ContSignIns.VSignIns.AddVSignInsRow(newRow);
                     listenerUs_param.Label = newRow.sLabel;
                 }

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 
-using SecuBSPMx.NET;
 
 using RALVONO.Staff.Shared;
 using MultiLang;

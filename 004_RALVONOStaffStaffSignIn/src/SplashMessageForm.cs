@@ -8,7 +8,7 @@ namespace RALVONO.Staff.StaffSignIn {
 	// be used for critical error handling because the dialog has a timeout
 
 	public partial class SplashMessageForm : Form {
-		private MessageStatus _msgStatus = MessageStatus.Information;
+		private MessageStatus _msgStatus = MessageStatus.Info;
 		private int _nAutoCloseSecs;
 
 		/// <summary>
@@ -48,7 +48,7 @@ namespace RALVONO.Staff.StaffSignIn {
 					lbInfoType.BackColor = Color.Yellow;
 					lbInfoType.Text = Strings.Get("SP2", "Advarsel");
 					break;
-				case MessageStatus.Information:
+				case MessageStatus.Info:
 					lbInfoType.BackColor = Color.LimeGreen;
 					lbInfoType.Text = Strings.Get("SP3", "Information");
 					break;

@@ -2,7 +2,8 @@
 -- database (MariaDB). The procedures carry the names and @parameters the sign-in client sends.
 DROP DATABASE IF EXISTS staff;
 CREATE DATABASE staff CHARACTER SET utf8mb4;
-CREATE DATABASE IF NOT EXISTS dbo;
+DROP DATABASE IF EXISTS dbo;
+CREATE DATABASE dbo;
 USE staff;
 
 CREATE TABLE TWorkPlaces (nWorkPlaceID INT PRIMARY KEY, sLabel VARCHAR(100) NOT NULL, nParentID INT NULL,
