@@ -26,9 +26,9 @@ CREATE TABLE TSignIns (nSignInID INT AUTO_INCREMENT PRIMARY KEY, nEmpID INT NOT 
   dtTimestamp TIMESTAMP NOT NULL DEFAULT CURRENT_TIMESTAMP ON UPDATE CURRENT_TIMESTAMP);
 CREATE TABLE TSignInBreaks (nSignInBreakID INT AUTO_INCREMENT PRIMARY KEY, nSignInID INT NOT NULL, dtBegin DATETIME NOT NULL, dtEnd DATETIME NULL);
 CREATE TABLE TSettings (nWorkPlaceID INT NOT NULL, sKey VARCHAR(50) NOT NULL, sValue VARCHAR(200) NOT NULL, PRIMARY KEY (nWorkPlaceID, sKey));
-CREATE TABLE TSignInUserControls (nSignInUserControlID INT PRIMARY KEY, nWorkPlaceID INT NOT NULL, nDisplayType TINYINT UNSIGNED NOT NULL,
+CREATE TABLE TSignInUserControls (nSignInUserControlID INT NOT NULL, nWorkPlaceID INT NOT NULL, nDisplayType TINYINT UNSIGNED NOT NULL,
   nSort INT NOT NULL, nControlType TINYINT UNSIGNED NOT NULL, sText VARCHAR(200) NOT NULL, nDelaySec INT NOT NULL,
-  sLogText VARCHAR(200) NOT NULL, bFlagApprove TINYINT(1) NOT NULL);
+  sLogText VARCHAR(200) NOT NULL, bFlagApprove TINYINT(1) NOT NULL, PRIMARY KEY (nWorkPlaceID, nSignInUserControlID));
 CREATE TABLE TSignInUserMessages (nSignInUserMessageID INT AUTO_INCREMENT PRIMARY KEY, nEmpID INT NOT NULL, ndDate INT NOT NULL,
   sText VARCHAR(500) NOT NULL, bFlagApprove TINYINT(1) NOT NULL, dtCreated DATETIME NOT NULL);
 CREATE TABLE TOfflineEntries (nOfflineEntryID INT AUTO_INCREMENT PRIMARY KEY, nOfflineActionID INT NOT NULL, bCompleted TINYINT(1) NOT NULL,
@@ -186,9 +186,10 @@ CREATE PROCEDURE ralvono_SignIn_BreakOut(IN nSignInBreakID INT)
 CREATE PROCEDURE ralvono_SignIn_QueAccBreakLength(IN nSignInID INT)
   SELECT COALESCE(SUM(TIMESTAMPDIFF(MINUTE, b.dtBegin, COALESCE(b.dtEnd, NOW()))), 0) FROM TSignInBreaks b WHERE b.nSignInID = nSignInID//
 
+-- The workplace and those under it; with bPlanPlace only those that can be planned on.
 CREATE PROCEDURE ralvono_SignIn_GetWorkPlaces(IN nWorkPlaceID INT, IN bPlanPlace TINYINT(1))
-  SELECT w.nWorkPlaceID, w.sLabel FROM TWorkPlaces w WHERE w.nParentID = nWorkPlaceID AND (bPlanPlace = 0 OR w.bPlanPlace = 1)
-  ORDER BY w.sLabel//
+  SELECT w.nWorkPlaceID, w.sLabel FROM TWorkPlaces w JOIN TWorkPlace_Flattened f ON f.nChildID = w.nWorkPlaceID
+  WHERE f.nParentID = nWorkPlaceID AND (bPlanPlace = 0 OR w.bPlanPlace = 1) ORDER BY w.nWorkPlaceID//
 
 CREATE PROCEDURE ralvono_SignIn_GetWorkFunctions(IN nWorkPlaceID INT)
   SELECT f.nWorkFunctionID, f.sLabel FROM TWorkFunctions f JOIN TWorkPlace_Flattened t ON t.nChildID = f.nWorkPlaceID
@@ -265,8 +266,8 @@ END//
 DELIMITER ;
 
 -- Seed data: top workplace 10 with shops 11 and 12; top workplace 20 with one shop 21.
-INSERT INTO TWorkPlaces (nWorkPlaceID, sLabel, nParentID) VALUES (10, 'Butik Nord', NULL), (11, 'Nord Kasse', 10), (12, 'Nord Lager', 10),
-  (20, 'Butik Syd', NULL), (21, 'Syd Butik', 20);
+INSERT INTO TWorkPlaces (nWorkPlaceID, sLabel, nParentID, bPlanPlace) VALUES (10, 'Butik Nord', NULL, 0), (11, 'Nord Kasse', 10, 1),
+  (12, 'Nord Lager', 10, 1), (20, 'Butik Syd', NULL, 0), (21, 'Syd Butik', 20, 1);
 INSERT INTO TWorkPlace_Flattened VALUES (10, 10), (11, 11), (12, 12), (10, 11), (10, 12), (20, 20), (21, 21), (20, 21);
 INSERT INTO TEmployees (nEmpID, sName, sSignInCode, sEmpCode) VALUES (1, 'Anne Hansen', '1001', 'E1'), (2, 'Bo Jensen', '1002', 'E2'),
   (3, 'Carla Nielsen', '1003', 'E3'), (4, 'Dan Larsen', '1004', 'E4'), (5, 'Eva Holm', '2001', 'E5');
@@ -288,7 +289,8 @@ INSERT INTO TSettings (nWorkPlaceID, sKey, sValue) VALUES
   (10, 'FingerprintCaptureTimeout', '5000'), (10, 'FingerprintSecurityLevel', '5'), (10, 'FingerprintCaptureQuality', '50'),
   (10, 'FingerprintEnrollCode', ''), (10, 'MaximizeWindow', 'False'), (10, 'UseOfflineSystem', 'True'),
   (10, 'SendToBackground', 'False'), (10, 'UpdateClientInterval', '0'), (10, 'AutoUpdateVersionLimit', ''), (10, 'ShowSignedIn', 'True');
-INSERT INTO TSettings (nWorkPlaceID, sKey, sValue) SELECT 20, sKey, sValue FROM TSettings WHERE nWorkPlaceID = 10;
+INSERT INTO TSettings (nWorkPlaceID, sKey, sValue) SELECT w.nWorkPlaceID, s.sKey, s.sValue FROM TSettings s JOIN TWorkPlaces w ON w.nWorkPlaceID <> 10
+  WHERE s.nWorkPlaceID = 10;
 -- User controls: 4 after sign-in, 5 after sign-out, 6 and 7 splash texts; control types 4 label, 5 button, 6 check box, 7 text box.
 INSERT INTO TSignInUserControls VALUES
   (1, 10, 4, 1, 4, 'Husk at tjekke kassen', 20, '', 0),
@@ -297,6 +299,8 @@ INSERT INTO TSignInUserControls VALUES
   (4, 10, 5, 2, 7, 'Bemærkning:', 20, 'Bemærkning', 0),
   (5, 10, 6, 1, 4, 'Velkommen på arbejde', 0, '', 0),
   (6, 10, 7, 1, 4, 'Tak for i dag', 0, '', 0);
+INSERT INTO TSignInUserControls SELECT c.nSignInUserControlID, w.nWorkPlaceID, c.nDisplayType, c.nSort, c.nControlType, c.sText,
+  c.nDelaySec, c.sLogText, c.bFlagApprove FROM TSignInUserControls c JOIN TWorkPlaces w ON w.nWorkPlaceID <> 10 WHERE c.nWorkPlaceID = 10;
 INSERT INTO TLoginCodes VALUES ('GODKEND-4711');
 INSERT INTO TCustomers VALUES ('org', 'kunde1');
 INSERT INTO TCustomerConfig VALUES ('org', 'kunde1', 'TopWorkPlace', '10'),
