@@ -661,9 +661,11 @@ namespace RALVONO.Staff.StaffSignIn
         private static void InitCommandLineParams()
         {
             string[] cmds = Environment.GetCommandLineArgs();
-            // AppSettings is read-only; it is opened so the values stay in memory for this run.
-            typeof(System.Collections.Specialized.NameObjectCollectionBase).GetProperty("IsReadOnly", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .SetValue(ConfigurationManager.AppSettings, false, null);
+            // AppSettings hands out read-only copies of the appSettings section, so the values go
+            // into that section of the running configuration; they stay in memory for this run.
+            object configSystem = typeof(ConfigurationManager).GetProperty("ConfigurationSystem", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null, null);
+            KeyValueConfigurationCollection appSettings = ((Configuration)configSystem.GetType().GetProperty("Configuration",
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(configSystem, null)).AppSettings.Settings;
             foreach (string sCmd in cmds)
             {
                 if (!string.IsNullOrEmpty(sCmd) && sCmd[0] == '/')
@@ -675,7 +677,8 @@ namespace RALVONO.Staff.StaffSignIn
                         string sKey = sCmd.Substring(1, nEqual - 1);
                         string sValue = sCmd.Substring(nEqual + 1);
 
-                        ConfigurationManager.AppSettings[sKey] = sValue;
+                        appSettings.Remove(sKey);
+                        appSettings.Add(sKey, sValue);
                     }
                 }
             }

@@ -284,7 +284,7 @@ INSERT INTO TPlans (nEmpID, ndDate, ntBegin, ntEnd, nPlanTypeID, nWorkPlaceID, n
 INSERT INTO TSettings (nWorkPlaceID, sKey, sValue) VALUES
   (10, 'SignAllOutOnClose', 'False'), (10, 'ShowPlanOnSignIn', 'True'), (10, 'IgnoreSigninsLessThan', '0'),
   (10, 'UpdateInterval', '60'), (10, 'EnableBreaks', 'True'), (10, 'ShowUpdateButton', 'True'), (10, 'ShowAccBreak', 'True'),
-  (10, 'SignInSort', '1'), (10, 'InterfaceType', '1'), (10, 'TouchDigitCnt', '4'), (10, 'AllowedWorkPlaceID', ''),
+  (10, 'SignInSort', '2'), (10, 'InterfaceType', '1'), (10, 'TouchDigitCnt', '4'), (10, 'AllowedWorkPlaceID', ''),
   (10, 'DisplayFingerprint', 'True'), (10, 'MatchingThreshold', '5'), (10, 'FingerprintMatchType', '5'),
   (10, 'FingerprintCaptureTimeout', '5000'), (10, 'FingerprintSecurityLevel', '5'), (10, 'FingerprintCaptureQuality', '50'),
   (10, 'FingerprintEnrollCode', ''), (10, 'MaximizeWindow', 'False'), (10, 'UseOfflineSystem', 'True'),

@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts the stand-ins the sign-in client needs: MariaDB with a data folder of its own (port 3307),
-# loaded afresh from staff.sql, and the stand-in app server (tcp://127.0.0.1:52731).
+# loaded from staff.sql, and the stand-in app server (tcp://127.0.0.1:52731).
 # Usage: bash stubs/AppServer/start.sh        (stop: bash stubs/AppServer/start.sh stop)
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
@@ -25,7 +25,10 @@ if ! mariadb-admin --socket="$sock" -uroot ping >/dev/null 2>&1; then
     --pid-file="$run/mysqld.pid" --log-error="$run/mysqld.err" >/dev/null 2>&1 &
   for i in $(seq 1 60); do mariadb-admin --socket="$sock" -uroot ping >/dev/null 2>&1 && break; sleep 0.5; done
 fi
-mariadb --socket="$sock" -uroot < "$here/staff.sql"
+# The database is loaded afresh when it is missing or STAFF_FRESH=1; otherwise its rows are kept.
+if [ "${STAFF_FRESH:-}" = 1 ] || [ ! -d "$run/data/staff" ]; then
+  mariadb --socket="$sock" -uroot < "$here/staff.sql"
+fi
 mariadb --socket="$sock" -uroot -e "CREATE USER IF NOT EXISTS 'staff'@'127.0.0.1' IDENTIFIED BY 'staff';
   GRANT ALL ON staff.* TO 'staff'@'127.0.0.1'; GRANT EXECUTE ON dbo.* TO 'staff'@'127.0.0.1';"
 
