@@ -198,6 +198,8 @@ namespace RALVONO.Staff.StaffSignIn
                 // without error.
                 SignInDS dsTmp = _dsSignIn;
                 _dsSignIn = new SignInDS();
+                // The sort order of the list is kept for the new table.
+                _dsSignIn.VSignIns.DefaultView.Sort = dsTmp.VSignIns.DefaultView.Sort;
                 try
                 {
                     _dalc.FillDataSet(_dsSignIn, "ralvono_SignIn_GetUpdatedSignIns61",
