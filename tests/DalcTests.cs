@@ -18,6 +18,7 @@ namespace RALVONO.Staff.Tests
 		[Fact]
 		public void SignInThenSignOut()
 		{
+			Kiosk.SignAllOut();
 			CDALC dalc = StandIn.Dalc();
 			SignInDS ds = new SignInDS();
 			dalc.FillDataSet(ds, "ralvono_SignIn_SignIn61", new object[] { "@nAllowWorkPlaceID", 10, "@nViewWorkPlaceID", 10,

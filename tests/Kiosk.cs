@@ -1,0 +1,107 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using MySqlConnector;
+using RALVONO.Staff.StaffSignIn;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RALVONO.Staff.Tests
+{
+	/// <summary>
+	/// The program's CSignInApp set up as a kiosk at top workplace 10 against the stand-in, the
+	/// stand-in's database, and calls of the forms' own handlers.
+	/// </summary>
+	internal static class Kiosk
+	{
+		private static CSignInApp _app;
+
+		public static CSignInApp App
+		{
+			get
+			{
+				if (_app == null)
+				{
+					CSignInApp app = CSignInApp.GetInstance;
+					app.Registry.SetStringRegistryValue("AppServerUrl1", "tcp://127.0.0.1:{2}/AppServer{1}.rem");
+					app.Registry.SetStringRegistryValue("AppServerUrl1Label", "Lokal");
+					app.Registry.SetStringRegistryValue("PortV77si", "52731");
+					app.Registry.SetIntRegistryValue("AppServerCurrent", 1);
+					app.Registry.SetStringRegistryValue("TopWorkPlace", "10");
+					app.Registry.SetStringRegistryValue("SignInClientGUID", Guid.NewGuid().ToString());
+					app.InitializeData();
+					_app = app;
+				}
+				_app.Settings.Load(_app.Registry, _app.DALC);
+				_app.Settings.ConfirmOnClose = false;
+				return _app;
+			}
+		}
+
+		/// <summary>
+		/// Runs SQL on the stand-in's database, e.g. to change a setting or a time on the server.
+		/// </summary>
+		public static object Sql(string sSQL, params object[] parameters)
+		{
+			using (MySqlConnection con = new MySqlConnection("Server=127.0.0.1;Port=3307;User ID=staff;Password=staff;Database=staff"))
+			using (MySqlCommand cmd = new MySqlCommand(sSQL, con))
+			{
+				con.Open();
+				for (int i = 0; i + 1 < parameters.Length; i += 2)
+					cmd.Parameters.AddWithValue((string)parameters[i], parameters[i + 1]);
+				return cmd.ExecuteScalar();
+			}
+		}
+
+		/// <summary>
+		/// No sign-in is open on the server, so each test starts from the same state.
+		/// </summary>
+		public static void SignAllOut()
+		{
+			Sql("UPDATE TSignInBreaks SET dtEnd = NOW() WHERE dtEnd IS NULL; UPDATE TSignIns SET dtEnd = NOW(), nCurrentStatus = 4 WHERE dtEnd IS NULL");
+		}
+
+		public static T Show<T>(T form) where T : Form
+		{
+			form.Show();
+			Application.DoEvents();
+			return form;
+		}
+
+		public static object Call(object target, string sMethod, params object[] args)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				MethodInfo mi = t.GetMethod(sMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+				if (mi != null)
+				{
+					object res = mi.Invoke(target, args);
+					Application.DoEvents();
+					return res;
+				}
+			}
+			throw new MissingMethodException(target.GetType().Name, sMethod);
+		}
+
+		public static T Field<T>(object target, string sField)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo fi = t.GetField(sField, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				if (fi != null)
+					return (T)fi.GetValue(target);
+			}
+			throw new MissingFieldException(target.GetType().Name, sField);
+		}
+
+		/// <summary>
+		/// Types the code into the named text box and presses Enter, as the keyboard form gets it.
+		/// </summary>
+		public static void Enter(Form form, string sTextBox, string sCode)
+		{
+			Field<TextBox>(form, sTextBox).Text = sCode;
+			Call(form, sTextBox + "_KeyDown", form, new KeyEventArgs(Keys.Return));
+		}
+	}
+}

@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Text;
+using RALVONO.Staff.StaffSignIn;
+using Xunit;
+
+namespace RALVONO.Staff.Tests
+{
+	/// <summary>
+	/// The rules the sign-in jobs rest on, through CSignInContainer and CSignInSettings.
+	/// </summary>
+	public class RuleTests
+	{
+		[Fact]
+		public void SignInGivesItsFourResults()
+		{
+			Kiosk.SignAllOut();
+			CSignInContainer c = Kiosk.App.Container;
+			Guid guid = Guid.NewGuid();
+			Assert.Equal(2, c.CreateNewSignIn("9999", guid, 10, 10, 1, 1));
+			Assert.Equal(2, c.CreateNewSignIn("2001", guid, 10, 10, 1, 1));
+			Assert.Equal(3, c.CreateNewSignIn("1003", guid, 10, 10, 1, 1));
+			Assert.Equal(4, c.CreateNewSignIn("1004", guid, 10, 10, 1, 1));
+			Assert.Equal(1, c.CreateNewSignIn("1004", guid, 10, 10, 1, 4));
+			Assert.Equal(4, c.VSignIns.GetSignInsRowByCode("1004").nWorkFunctionID);
+
+			// With one workplace to choose from, the sign-in is made at the top workplace.
+			c.UpdateWorkPlaces(20, true);
+			Assert.Equal(1, c.VWorkPlaces.Count);
+			Assert.Equal(3, c.CreateNewSignIn("2001", guid, 20, 20, 1, 1));
+			Assert.Equal(1, c.CreateNewSignIn("2001", guid, 20, 20, 20, 1));
+		}
+
+		[Fact]
+		public void BreakLengthIsCachedUntilTheBreakEnds()
+		{
+			Kiosk.SignAllOut();
+			CSignInContainer c = Kiosk.App.Container;
+			c.CreateNewSignIn("1002", Guid.NewGuid(), 10, 10, 1, 1);
+			CSignIn si = c.GetUpdatedSignInWithCode("1002", 10);
+			si.StartBreak();
+			Assert.Equal(0, c.GetAccumulatedBreaklength(si.ID));
+
+			Kiosk.Sql("UPDATE TSignInBreaks SET dtBegin = dtBegin - INTERVAL 25 MINUTE WHERE nSignInID = @id", "@id", si.ID);
+			Assert.Equal(0, c.GetAccumulatedBreaklength(si.ID));
+
+			c.GetUpdatedSignInWithCode("1002", 10).EndBreak();
+			Assert.Equal(25, c.GetAccumulatedBreaklength(si.ID));
+		}
+
+		[Fact]
+		public void AppSettingsWinAndSettingsCompareByEveryRow()
+		{
+			CSignInSettings server = new CSignInSettings();
+			server.Load(Kiosk.App.Registry, Kiosk.App.DALC);
+			// ShowAccBreak is True on the server and False in the tests' App.config.
+			Assert.False(server.ShowAccBreak);
+			Assert.Contains("<sKey>StaffTestsOnly</sKey>", server.getSettingsInXML());
+
+			string sXml = server.getSettingsInXML();
+			CSignInSettings copy = new CSignInSettings();
+			copy.loadSettingsFromXML(new MemoryStream(Encoding.UTF8.GetBytes(sXml)));
+			Assert.True(server.Equals(copy));
+			Assert.Equal(server.TouchDigitCnt, copy.TouchDigitCnt);
+
+			CSignInSettings changed = new CSignInSettings();
+			changed.loadSettingsFromXML(new MemoryStream(Encoding.UTF8.GetBytes(sXml.Replace("Jeg har læst dagens besked", "Ny tekst"))));
+			Assert.False(server.Equals(changed));
+		}
+	}
+}
