@@ -287,7 +287,7 @@ INSERT INTO TSettings (nWorkPlaceID, sKey, sValue) VALUES
   (10, 'SignInSort', '2'), (10, 'InterfaceType', '1'), (10, 'TouchDigitCnt', '4'), (10, 'AllowedWorkPlaceID', ''),
   (10, 'DisplayFingerprint', 'True'), (10, 'MatchingThreshold', '5'), (10, 'FingerprintMatchType', '5'),
   (10, 'FingerprintCaptureTimeout', '5000'), (10, 'FingerprintSecurityLevel', '5'), (10, 'FingerprintCaptureQuality', '50'),
-  (10, 'FingerprintEnrollCode', ''), (10, 'MaximizeWindow', 'False'), (10, 'UseOfflineSystem', 'True'),
+  (10, 'FingerprintEnrollCode', 'FINGER-1234'), (10, 'MaximizeWindow', 'False'), (10, 'UseOfflineSystem', 'True'),
   (10, 'SendToBackground', 'False'), (10, 'UpdateClientInterval', '0'), (10, 'AutoUpdateVersionLimit', ''), (10, 'ShowSignedIn', 'True');
 INSERT INTO TSettings (nWorkPlaceID, sKey, sValue) SELECT w.nWorkPlaceID, s.sKey, s.sValue FROM TSettings s JOIN TWorkPlaces w ON w.nWorkPlaceID <> 10
   WHERE s.nWorkPlaceID = 10;
@@ -301,6 +301,9 @@ INSERT INTO TSignInUserControls VALUES
   (6, 10, 7, 1, 4, 'Tak for i dag', 0, '', 0);
 INSERT INTO TSignInUserControls SELECT c.nSignInUserControlID, w.nWorkPlaceID, c.nDisplayType, c.nSort, c.nControlType, c.sText,
   c.nDelaySec, c.sLogText, c.bFlagApprove FROM TSignInUserControls c JOIN TWorkPlaces w ON w.nWorkPlaceID <> 10 WHERE c.nWorkPlaceID = 10;
+-- Fingerprint templates (the simulated scanner's FIR text) of Anne and Bo.
+INSERT INTO TBlobs (nBlobID, data) VALUES (1, 'FIR:anne-right-index'), (2, 'FIR:bo-right-index');
+INSERT INTO TEmpFingerprints (nEmpID, nBlobID, nUserID) VALUES (1, 1, 5), (2, 2, 5);
 INSERT INTO TLoginCodes VALUES ('GODKEND-4711');
 INSERT INTO TCustomers VALUES ('org', 'kunde1');
 INSERT INTO TCustomerConfig VALUES ('org', 'kunde1', 'TopWorkPlace', '10'),

@@ -144,7 +144,8 @@ namespace SecuGen.SecuBSPPro.Windows
 		}
 
 		/// <summary>
-		/// Waits up to DefaultTimeout ms for a finger file and reads it.
+		/// Waits up to DefaultTimeout ms for a finger file and reads it; closing the device ends
+		/// the wait as cancelled.
 		/// </summary>
 		public BSPError Capture(FIRPurpose purpose)
 		{
@@ -154,6 +155,8 @@ namespace SecuGen.SecuBSPPro.Windows
 			string sFile;
 			while ((sFile = FingerFile()) == null)
 			{
+				if (!_bOpen)
+					return BSPError.ERROR_CAPTURE_CANCELED;
 				if (DateTime.Now >= dtEnd)
 					return BSPError.ERROR_CAPTURE_TIMEOUT;
 				Thread.Sleep(100);
