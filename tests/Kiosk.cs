@@ -62,8 +62,20 @@ namespace RALVONO.Staff.Tests
 			Sql("UPDATE TSignInBreaks SET dtEnd = NOW() WHERE dtEnd IS NULL; UPDATE TSignIns SET dtEnd = NOW(), nCurrentStatus = 4 WHERE dtEnd IS NULL");
 		}
 
+		private static readonly System.Collections.Generic.List<Form> _shown = new System.Collections.Generic.List<Form>();
+
+		/// <summary>
+		/// Shows the form after stopping the timers of the forms earlier tests showed, which keep
+		/// running after those forms are disposed.
+		/// </summary>
 		public static T Show<T>(T form) where T : Form
 		{
+			foreach (Form old in _shown)
+				for (Type t = old.GetType(); t != null; t = t.BaseType)
+					foreach (FieldInfo fi in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+						if (fi.FieldType == typeof(Timer) && fi.GetValue(old) != null)
+							((Timer)fi.GetValue(old)).Stop();
+			_shown.Add(form);
 			form.Show();
 			Application.DoEvents();
 			return form;
