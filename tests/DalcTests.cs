@@ -93,8 +93,8 @@ namespace RALVONO.Staff.Tests
 			reg.SetStringRegistryValue("TopWorkPlace", "20");
 			helper.UpdateRegistryWithWebserviceData(reg, "org", "kunde1");
 
-			Assert.Equal("gtcp://127.0.0.1:{2}/AppServer{1}.rem", reg.GetStringRegistryValue("AppServerUrl2"));
-			Assert.Equal("1,2", reg.GetStringRegistryValue("AppServerPreferenceList"));
+			Assert.Equal("gtcp://127.0.0.1:{2}/AppServer{1}.rem", reg.GetStringRegistryValue("AppServerUrl1"));
+			Assert.Equal("1", reg.GetStringRegistryValue("AppServerPreferenceList"));
 			// A TopWorkPlace already set is kept.
 			Assert.Equal("20", reg.GetStringRegistryValue("TopWorkPlace"));
 		}

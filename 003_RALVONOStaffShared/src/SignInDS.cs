@@ -36,7 +36,12 @@ namespace RALVONO.Staff.Shared
 			public VSignInsDataTable()
 			{
 				TableName = "VSignIns";
-				PrimaryKey = new DataColumn[] { Columns.Add("nSignInID", typeof(int)) };
+				// Rows made on the client (offline sign-ins) get keys counting down from -1.
+				DataColumn key = Columns.Add("nSignInID", typeof(int));
+				key.AutoIncrement = true;
+				key.AutoIncrementSeed = -1;
+				key.AutoIncrementStep = -1;
+				PrimaryKey = new DataColumn[] { key };
 				Columns.Add("nEmpID", typeof(int));
 				Columns.Add("sLabel", typeof(string));
 				Columns.Add("ndDate", typeof(int));

@@ -395,7 +395,9 @@ namespace RALVONO.Staff.StaffSignIn
                             cp = new ConnectionProblem();
                         }
                         // The user can quit, switch to offline (the loop restarts and loads from
-                        // disk) or otherwise stop.
+                        // disk) or otherwise stop. Under Mono the message loop that the exception
+                        // ended leaves its quit message queued; it is taken first so this loop runs.
+                        Application.DoEvents();
                         Application.Run(cp);
                         if (cp.ConnectionResolution == ConnectionProblem.ConnectionResolutionEnum.Quit)
                         {

@@ -283,7 +283,7 @@ INSERT INTO TPlans (nEmpID, ndDate, ntBegin, ntEnd, nPlanTypeID, nWorkPlaceID, n
   (4, PackedToday(), 600, 1080, 4, 12, NULL, '');
 INSERT INTO TSettings (nWorkPlaceID, sKey, sValue) VALUES
   (10, 'SignAllOutOnClose', 'False'), (10, 'ShowPlanOnSignIn', 'True'), (10, 'IgnoreSigninsLessThan', '0'),
-  (10, 'UpdateInterval', '60'), (10, 'EnableBreaks', 'True'), (10, 'ShowUpdateButton', 'True'), (10, 'ShowAccBreak', 'True'),
+  (10, 'UpdateInterval', '1'), (10, 'EnableBreaks', 'True'), (10, 'ShowUpdateButton', 'True'), (10, 'ShowAccBreak', 'True'),
   (10, 'SignInSort', '2'), (10, 'InterfaceType', '1'), (10, 'TouchDigitCnt', '4'), (10, 'AllowedWorkPlaceID', ''),
   (10, 'DisplayFingerprint', 'True'), (10, 'MatchingThreshold', '5'), (10, 'FingerprintMatchType', '5'),
   (10, 'FingerprintCaptureTimeout', '5000'), (10, 'FingerprintSecurityLevel', '5'), (10, 'FingerprintCaptureQuality', '50'),
@@ -306,6 +306,7 @@ INSERT INTO TBlobs (nBlobID, data) VALUES (1, 'FIR:anne-right-index'), (2, 'FIR:
 INSERT INTO TEmpFingerprints (nEmpID, nBlobID, nUserID) VALUES (1, 1, 5), (2, 2, 5);
 INSERT INTO TLoginCodes VALUES ('GODKEND-4711');
 INSERT INTO TCustomers VALUES ('org', 'kunde1');
+-- The customer's client reaches the app server through Genuine Channels (gtcp).
 INSERT INTO TCustomerConfig VALUES ('org', 'kunde1', 'TopWorkPlace', '10'),
-  ('org', 'kunde1', 'AppServerUrl2', 'gtcp://127.0.0.1:{2}/AppServer{1}.rem'), ('org', 'kunde1', 'AppServerUrl2Label', 'Genuine TCP'),
-  ('org', 'kunde1', 'AppServerPreferenceList', '1,2');
+  ('org', 'kunde1', 'AppServerUrl1', 'gtcp://127.0.0.1:{2}/AppServer{1}.rem'), ('org', 'kunde1', 'AppServerUrl1Label', 'Genuine TCP'),
+  ('org', 'kunde1', 'AppServerPreferenceList', '1');

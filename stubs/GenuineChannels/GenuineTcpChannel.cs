@@ -1,10 +1,13 @@
 // STAND-IN: a small replacement for the third-party Genuine Channels library, which no package
 // registry serves. It holds only the members the DALC uses. A gtcp:// address is carried over the
 // framework's TCP remoting channel to the same host and port, and the channel's event reports the
-// connection's state as calls succeed or fail.
+// connection's state as calls succeed or fail. A call that fails because the server cannot be
+// reached fails with the SocketException of the connection attempt.
 using System;
 using System.Collections;
 using System.IO;
+using System.Net.Sockets;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Remoting.Messaging;
@@ -82,7 +85,7 @@ namespace Belikov.GenuineChannels.GenuineTcp
 			if (!IsGenuine(url))
 				return null;
 			IMessageSink sink = _tcp.CreateMessageSink(ToTcp(url), null, out objectURI);
-			return sink == null ? null : new StateSink(this, sink);
+			return sink == null ? null : new StateSink(this, sink, new Uri(ToTcp(url)));
 		}
 
 		private static bool IsGenuine(string url)
@@ -116,11 +119,30 @@ namespace Belikov.GenuineChannels.GenuineTcp
 		{
 			private readonly GenuineTcpChannel _channel;
 			private readonly IMessageSink _next;
+			private readonly Uri _server;
 
-			public StateSink(GenuineTcpChannel channel, IMessageSink next)
+			public StateSink(GenuineTcpChannel channel, IMessageSink next, Uri server)
 			{
 				_channel = channel;
 				_next = next;
+				_server = server;
+			}
+
+			/// <summary>
+			/// The socket error when the server's port cannot be reached, else null: a call that
+			/// failed for want of a connection fails with it, as on a plain socket.
+			/// </summary>
+			private SocketException Unreachable()
+			{
+				try
+				{
+					using (new TcpClient(_server.Host, _server.Port))
+						return null;
+				}
+				catch (SocketException ex)
+				{
+					return ex;
+				}
 			}
 
 			public IMessage SyncProcessMessage(IMessage msg)
@@ -133,14 +155,14 @@ namespace Belikov.GenuineChannels.GenuineTcp
 				{
 					ret = _next.SyncProcessMessage(msg);
 				}
-				catch (Exception)
+				catch (Exception ex)
 				{
-					_channel.Report(false);
-					throw;
+					ret = new ReturnMessage(ex, (IMethodCallMessage)msg);
 				}
 				IMethodReturnMessage mrm = ret as IMethodReturnMessage;
-				_channel.Report(mrm == null || !(mrm.Exception is System.Runtime.Remoting.RemotingException || mrm.Exception is System.Net.Sockets.SocketException));
-				return ret;
+				SocketException lost = mrm != null && (mrm.Exception is RemotingException || mrm.Exception is SocketException) ? Unreachable() : null;
+				_channel.Report(lost == null);
+				return lost == null ? ret : new ReturnMessage(lost, (IMethodCallMessage)msg);
 			}
 
 			public IMessageCtrl AsyncProcessMessage(IMessage msg, IMessageSink replySink)
