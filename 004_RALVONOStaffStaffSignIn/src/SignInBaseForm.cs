@@ -1752,6 +1752,7 @@ namespace RALVONO.Staff.StaffSignIn
         {
             _tmrUpdateSignIns.Tick -= new System.EventHandler(this._tmrUpdateSignIns_Tick);
             _tmrUpdateClient.Tick -= new System.EventHandler(this._tmrUpdateClient_Tick);
+            _tmrUserControlDelay.Tick -= new System.EventHandler(this.tmUserControlDelay_Tick);
             ContSignIns.AfterNewSignIn -= new CSignInContainer.SignInOutEventHandler(this._contSignIns_NewSignIn);
             ContSignIns.AfterSignOut -= new CSignInContainer.SignInOutEventHandler(this._contSignIns_AfterSignOut);
             ContSignIns.AfterStartBreak -= new StringEventHandler(this._contSignIns_AfterStartBreak);
