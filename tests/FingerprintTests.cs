@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -89,6 +90,31 @@ namespace RALVONO.Staff.Tests
 				Tap("quality=30\nFIR:bo-right-index");
 				Assert.Equal("", OpenStatus("1002"));
 				Assert.StartsWith("Finger aftryks kvalitet for lavt", Kiosk.Field<Label>(form, "lbFingerStatus").Text);
+			}
+		}
+
+		[Fact]
+		public void OfflineFingerIsMatchedLocally()
+		{
+			CSignInApp app = Kiosk.App;
+			app.Container.UpdateOfflineDataSet(10);
+			app.Container.SetOfflineTime(DateTime.Now);
+			FieldInfo offline = typeof(CSignInApp).GetField("_isOffline", BindingFlags.Instance | BindingFlags.NonPublic);
+			offline.SetValue(app, true);
+			try
+			{
+				using (SignInFingerForm form = Kiosk.Show(new SignInFingerForm(app)))
+				{
+					Pump(300);
+					Tap("FIR:bo-right-index");
+					Assert.True(Kiosk.Field<Panel>(form, "panelOfflineOptions").Visible);
+					Assert.Equal(2, Kiosk.Field<int>(form, "_lastOfflineEmployeeID"));
+				}
+			}
+			finally
+			{
+				offline.SetValue(app, false);
+				app.Container.ClearOfflineTime();
 			}
 		}
 

@@ -1,0 +1,129 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using RALVONO.Staff.Shared;
+using RALVONO.Staff.StaffSignIn;
+using Xunit;
+
+namespace RALVONO.Staff.Tests
+{
+	/// <summary>
+	/// Offline mode: actions queued on the offline panel, kept on disk, uploaded and turned into
+	/// sign-ins by the server when the kiosk is back online.
+	/// </summary>
+	public class OfflineTests
+	{
+		private static void SetOffline(CSignInApp app, bool bOffline)
+		{
+			typeof(CSignInApp).GetField("_isOffline", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(app, bOffline);
+		}
+
+		private static int OfflineRowsOnDisk()
+		{
+			using (CSignInContainer fromDisk = new CSignInContainer(Kiosk.App.DALC))
+				return fromDisk.OfflineActions.Rows.Count;
+		}
+
+		[Fact]
+		public void OfflinePanelQueuesActionsThatTheServerTurnsIntoSignIns()
+		{
+			Kiosk.SignAllOut();
+			CSignInApp app = Kiosk.App;
+			app.Container.UpdateOfflineDataSet(10);
+			app.Container.EraseOfflineEntriesFromLocalDataset();
+			app.Container.SetOfflineTime(DateTime.Now);
+			SetOffline(app, true);
+			try
+			{
+				using (SignInCodeEnteringForm form = Kiosk.Show(new SignInCodeEnteringForm(app)))
+				{
+					Assert.True(Kiosk.Field<Panel>(form, "panel1").Visible);
+					Kiosk.Enter(form, "tbSignInOut", "9999");
+					Assert.Equal("SignIn kode ikke genkendt (Offline)", Kiosk.Field<Label>(Kiosk.Field<SplashMessageForm>(form, "_frmSplash"), "lbText").Text);
+
+					Kiosk.Enter(form, "tbSignInOut", "1002");
+					Assert.True(Kiosk.Field<Panel>(form, "panelOfflineOptions").Visible);
+					Kiosk.Call(form, "SignInBaseForm_KeyDown", form, new KeyEventArgs(Keys.A));
+					Kiosk.Call(form, "tmUserControlDelay_Tick", Kiosk.Field<Timer>(form, "_tmrUserControlDelay"), EventArgs.Empty);
+					Kiosk.Enter(form, "tbSignInOut", "1002");
+					Kiosk.Call(form, "offlineOptionClick", Kiosk.Field<Button>(form, "btOfflineBreakIn"), EventArgs.Empty);
+
+					SignInDS.VSignInsRow bo = app.Container.VSignIns.GetSignInsRowByCode("1002");
+					Assert.True(bo.bOffline);
+					Assert.Equal((byte)SignInStatus.OnBreak, bo.nCurrentStatus);
+					Assert.Equal(2, OfflineRowsOnDisk());
+				}
+			}
+			finally
+			{
+				SetOffline(app, false);
+			}
+
+			// Back online, as RunMainLoop does it: upload, erase locally, resolve on the server.
+			app.Container.UploadOfflineEntries();
+			app.Container.EraseOfflineEntriesFromLocalDataset();
+			app.DALC.ActivateRSIResolveProcedure(10);
+			Assert.Equal(0, OfflineRowsOnDisk());
+			Assert.Equal("3", Convert.ToString(Kiosk.Sql("SELECT nCurrentStatus FROM VSignIns WHERE sSignInCode = '1002' AND bOffline = 1")));
+			Assert.Equal(1, Convert.ToInt32(Kiosk.Sql("SELECT COUNT(*) FROM VSignInBreaks b JOIN VSignIns v ON v.nSignInID = b.nSignInID WHERE v.sSignInCode = '1002'")));
+		}
+
+		[Fact]
+		public void ResolveReplaysTheDayInTimeOrder()
+		{
+			Kiosk.SignAllOut();
+			CSignInContainer c = Kiosk.App.Container;
+			c.EraseOfflineEntriesFromLocalDataset();
+			DateTime dtStart = DateTime.Now.AddMinutes(-50);
+			// Queued out of order: sign out, break end, sign in, break start.
+			int[] types = { (int)SignInOfflineActionType.SIGN_OUT, (int)SignInOfflineActionType.BREAK_END, (int)SignInOfflineActionType.SIGN_IN, (int)SignInOfflineActionType.BREAK_START };
+			int[] minutes = { 40, 30, 0, 10 };
+			for (int i = 0; i < types.Length; i++)
+			{
+				SignInOfflineDS.TOfflineActionsRow row = c.OfflineActions.NewTOfflineActionsRow();
+				row.nOfflineActionID = -1 - i;
+				row.bCompleted = false;
+				row.dtActionTime = dtStart.AddMinutes(minutes[i]);
+				row.nInterpretCnt = 0;
+				row.nActionType = (byte)types[i];
+				row.dtOfflineBeginTime = dtStart;
+				row.guidSignInClient = Guid.NewGuid();
+				row.nEmpID = 4;
+				row.SetnFingerprintIDNull();
+				row.nWorkFunctionID = 5;
+				row.sClientVersion = "1.0";
+				row.nWorkplaceID = 10;
+				c.OfflineActions.AddTOfflineActionsRow(row);
+			}
+			c.UploadOfflineEntries();
+			c.EraseOfflineEntriesFromLocalDataset();
+			Kiosk.App.DALC.ActivateRSIResolveProcedure(10);
+
+			int nSignInID = Convert.ToInt32(Kiosk.Sql("SELECT MAX(nSignInID) FROM TSignIns WHERE nEmpID = 4"));
+			Assert.Equal(40, Convert.ToInt32(Kiosk.Sql("SELECT TIMESTAMPDIFF(MINUTE, dtBegin, dtEnd) FROM TSignIns WHERE nSignInID = @id", "@id", nSignInID)));
+			Assert.Equal(20, Convert.ToInt32(Kiosk.Sql("SELECT TIMESTAMPDIFF(MINUTE, dtBegin, dtEnd) FROM TSignInBreaks WHERE nSignInID = @id", "@id", nSignInID)));
+			Assert.Equal(0, Convert.ToInt32(Kiosk.Sql("SELECT COUNT(*) FROM TOfflineEntries WHERE nEmpID = 4 AND bCompleted = 0")));
+		}
+
+		[Fact]
+		public void BackgroundCheckFindsTheServerAndRestartsTheForm()
+		{
+			CSignInApp app = Kiosk.App;
+			using (SignInCodeEnteringForm form = Kiosk.Show(new SignInCodeEnteringForm(app)))
+			{
+				app.IsOffline = true;
+				Assert.NotNull(app.Container.GetOfflineTime());
+				DateTime dtEnd = DateTime.Now.AddSeconds(20);
+				while (app.IsOffline && DateTime.Now < dtEnd)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(50);
+				}
+				Application.DoEvents();
+				Assert.False(app.IsOffline);
+				Assert.True(form.RestartRequested);
+			}
+			app.Container.ClearOfflineTime();
+		}
+	}
+}
