@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -99,8 +98,7 @@ namespace RALVONO.Staff.Tests
 			CSignInApp app = Kiosk.App;
 			app.Container.UpdateOfflineDataSet(10);
 			app.Container.SetOfflineTime(DateTime.Now);
-			FieldInfo offline = typeof(CSignInApp).GetField("_isOffline", BindingFlags.Instance | BindingFlags.NonPublic);
-			offline.SetValue(app, true);
+			Kiosk.SetOffline(true);
 			try
 			{
 				using (SignInFingerForm form = Kiosk.Show(new SignInFingerForm(app)))
@@ -113,7 +111,7 @@ namespace RALVONO.Staff.Tests
 			}
 			finally
 			{
-				offline.SetValue(app, false);
+				Kiosk.SetOffline(false);
 				app.Container.ClearOfflineTime();
 			}
 		}

@@ -40,6 +40,14 @@ namespace RALVONO.Staff.Tests
 		}
 
 		/// <summary>
+		/// Marks the kiosk offline without starting its background check for the server.
+		/// </summary>
+		public static void SetOffline(bool bOffline)
+		{
+			typeof(CSignInApp).GetField("_isOffline", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(App, bOffline);
+		}
+
+		/// <summary>
 		/// Runs SQL on the stand-in's database, e.g. to change a setting or a time on the server.
 		/// </summary>
 		public static object Sql(string sSQL, params object[] parameters)

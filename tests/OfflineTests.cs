@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 using RALVONO.Staff.Shared;
 using RALVONO.Staff.StaffSignIn;
@@ -13,11 +12,6 @@ namespace RALVONO.Staff.Tests
 	/// </summary>
 	public class OfflineTests
 	{
-		private static void SetOffline(CSignInApp app, bool bOffline)
-		{
-			typeof(CSignInApp).GetField("_isOffline", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(app, bOffline);
-		}
-
 		private static int OfflineRowsOnDisk()
 		{
 			using (CSignInContainer fromDisk = new CSignInContainer(Kiosk.App.DALC))
@@ -32,7 +26,7 @@ namespace RALVONO.Staff.Tests
 			app.Container.UpdateOfflineDataSet(10);
 			app.Container.EraseOfflineEntriesFromLocalDataset();
 			app.Container.SetOfflineTime(DateTime.Now);
-			SetOffline(app, true);
+			Kiosk.SetOffline(true);
 			try
 			{
 				using (SignInCodeEnteringForm form = Kiosk.Show(new SignInCodeEnteringForm(app)))
@@ -56,7 +50,7 @@ namespace RALVONO.Staff.Tests
 			}
 			finally
 			{
-				SetOffline(app, false);
+				Kiosk.SetOffline(false);
 			}
 
 			// Back online, as RunMainLoop does it: upload, erase locally, resolve on the server.
