@@ -663,11 +663,17 @@ namespace RALVONO.Staff.StaffSignIn
         private static void InitCommandLineParams()
         {
             string[] cmds = Environment.GetCommandLineArgs();
-            // AppSettings hands out read-only copies of the appSettings section, so the values go
-            // into that section of the running configuration; they stay in memory for this run.
-            object configSystem = typeof(ConfigurationManager).GetProperty("ConfigurationSystem", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null, null);
-            KeyValueConfigurationCollection appSettings = ((Configuration)configSystem.GetType().GetProperty("Configuration",
-                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(configSystem, null)).AppSettings.Settings;
+            // The values stay in memory for this run. On .NET Framework AppSettings is one cached,
+            // writable collection. Mono builds a new read-only copy of the running configuration's
+            // appSettings section on each call, so there the values go into that section, reached
+            // through Mono's non-public ConfigurationManager.ConfigurationSystem and its Configuration.
+            KeyValueConfigurationCollection monoAppSettings = null;
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                object configSystem = typeof(ConfigurationManager).GetProperty("ConfigurationSystem", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null, null);
+                monoAppSettings = ((Configuration)configSystem.GetType().GetProperty("Configuration",
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(configSystem, null)).AppSettings.Settings;
+            }
             foreach (string sCmd in cmds)
             {
                 if (!string.IsNullOrEmpty(sCmd) && sCmd[0] == '/')
@@ -679,8 +685,13 @@ namespace RALVONO.Staff.StaffSignIn
                         string sKey = sCmd.Substring(1, nEqual - 1);
                         string sValue = sCmd.Substring(nEqual + 1);
 
-                        appSettings.Remove(sKey);
-                        appSettings.Add(sKey, sValue);
+                        if (monoAppSettings == null)
+                            ConfigurationManager.AppSettings[sKey] = sValue;
+                        else
+                        {
+                            monoAppSettings.Remove(sKey);
+                            monoAppSettings.Add(sKey, sValue);
+                        }
                     }
                 }
             }
