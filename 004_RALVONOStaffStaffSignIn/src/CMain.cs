@@ -395,7 +395,8 @@ namespace RALVONO.Staff.StaffSignIn
                             cp = new ConnectionProblem();
                         }
                         // The user can quit, switch to offline (the loop restarts and loads from
-                        // disk) or otherwise stop. Under Mono the message loop that the exception
+                        // disk), find the server again (the loop restarts online) or otherwise
+                        // stop. Under Mono the message loop that the exception
                         // ended leaves its quit message queued; it is taken first so this loop runs.
                         Application.DoEvents();
                         Application.Run(cp);
@@ -409,7 +410,7 @@ namespace RALVONO.Staff.StaffSignIn
                             bRestart = true;
                         }
                         else
-                            bRestart = false;
+                            bRestart = cp.ConnectionResolution == ConnectionProblem.ConnectionResolutionEnum.Standard;
                     }
 
                     if (!bRestart)
