@@ -63,13 +63,17 @@ CREATE FUNCTION dbo.RALVONO_StringCoalesce(s1 VARCHAR(200), s2 VARCHAR(200)) RET
 CREATE FUNCTION PackedToday() RETURNS INT NOT DETERMINISTIC
   RETURN CAST(DATE_FORMAT(CURDATE(), '%Y%m%d') AS SIGNED)//
 
--- Login: a PC is approved when its GUID was accepted; a code unlocks the approval.
+-- Login: a PC is approved when its GUID was accepted; a code unlocks the approval. The GUID
+-- accepted last is the only one logged in.
 CREATE PROCEDURE ralvono_QueLoginGuid(IN guid CHAR(36))
   SELECT COUNT(*) FROM TLoginGuids g WHERE g.guid = guid//
 CREATE PROCEDURE ralvono_DoLoginPass(IN sLoginPass VARCHAR(50))
   SELECT COUNT(*) FROM TLoginCodes c WHERE c.sLoginPass = sLoginPass//
 CREATE PROCEDURE ralvono_DoAcceptLoginGuid(IN guid CHAR(36))
-  INSERT IGNORE INTO TLoginGuids (guid, dtAccepted) VALUES (guid, NOW())//
+BEGIN
+  DELETE FROM TLoginGuids;
+  INSERT INTO TLoginGuids (guid, dtAccepted) VALUES (guid, NOW());
+END//
 
 CREATE PROCEDURE ralvono_GetWorkPlaceEmployees58(IN nWorkPlaceID INT)
 BEGIN

@@ -1,6 +1,7 @@
 // STAND-IN: the ClickOnce deployment host, which Mono does not have (its System.Deployment holds no
 // ApplicationDeployment). A program started here is never network deployed, so IsNetworkDeployed
-// is false and CurrentDeployment throws, as it does for any program not started by ClickOnce.
+// is false and CurrentDeployment throws, as it does for any program not started by ClickOnce; the
+// members that no run reaches throw NotSupportedException.
 using System;
 
 namespace System.Deployment.Application
@@ -28,8 +29,8 @@ namespace System.Deployment.Application
 
 		public Version CurrentVersion { get; private set; }
 		public bool IsFirstRun { get; private set; }
-		public bool CheckForUpdate() { return false; }
-		public UpdateCheckInfo CheckForDetailedUpdate() { return new UpdateCheckInfo(); }
-		public bool Update() { return false; }
+		public bool CheckForUpdate() { throw new NotSupportedException(); }
+		public UpdateCheckInfo CheckForDetailedUpdate() { throw new NotSupportedException(); }
+		public bool Update() { throw new NotSupportedException(); }
 	}
 }

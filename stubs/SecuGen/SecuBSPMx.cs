@@ -32,7 +32,8 @@ namespace SecuGen.SecuBSPPro.Windows
 		ERROR_INVALID_DEVICE_ID = 13,
 		ERROR_DEVICE_CANNOT_BE_OPEN = 14,
 		/// <summary>
-		/// No finger came within the timeout.
+		/// No finger came within the timeout. SignInFingerForm.CaptureFingerThread compares the number
+		/// 515 (and 9, ERROR_CAPTURE_CANCELED) for a capture that ended without a finger.
 		/// </summary>
 		ERROR_CAPTURE_TIMEOUT = 515,
 	}
