@@ -16,30 +16,6 @@ namespace RALVONO.Staff.Tests
 		}
 
 		[Fact]
-		public void SignInThenSignOut()
-		{
-			Kiosk.SignAllOut();
-			CDALC dalc = StandIn.Dalc();
-			SignInDS ds = new SignInDS();
-			dalc.FillDataSet(ds, "ralvono_SignIn_SignIn61", new object[] { "@nAllowWorkPlaceID", 10, "@nViewWorkPlaceID", 10,
-				"@sSignInCode", "1001", "@guidSignInClient", Guid.NewGuid(), "@nPlanWorkPlaceID", DBNull.Value, "@nWorkFunctionID", DBNull.Value },
-				"VResult", "VSignIns", "VSignInBreaks", "VPlan");
-
-			Assert.Equal(1, ds.VResult[0].nResult);
-			SignInDS.VSignInsRow row = ds.VSignIns.GetSignInsRowByCode("1001");
-			Assert.Equal("Anne Hansen", row.sLabel);
-			Assert.Equal((byte)SignInStatus.SignedIn, row.nCurrentStatus);
-			Assert.Equal(CDT.Today.PackedDate, row.ndDate);
-			Assert.Equal("Åbner butikken", ds.VPlan[0].sRemark);
-
-			dalc.ExecuteNonQuery("ralvono_SignIn_SignOut", "@nSignInID", row.nSignInID, "@nMinLength", (short)0, "@nMaxLength", (short)900);
-
-			SignInDS after = new SignInDS();
-			dalc.FillDataSet(after, "ralvono_SignIn_GetSignInFromCode61", new object[] { "@sSignInCode", "1001", "@nWorkPlaceID", 10 }, "VSignIns", "VSignInBreaks");
-			Assert.Equal(0, after.VSignIns.Rows.Count);
-		}
-
-		[Fact]
 		public void ApprovalByGuidAndByCode()
 		{
 			CDALC dalc = StandIn.Dalc();

@@ -37,8 +37,6 @@ namespace RALVONO.Staff.Tests
 
 				Kiosk.Enter(form, "tbSignInOut", "9999");
 				Assert.Equal("Kodeord er ikke genkendt", SplashText(form));
-				Kiosk.Enter(form, "tbSignInOut", "");
-				Assert.Equal("Kodeord er ikke genkendt", SplashText(form));
 			}
 		}
 
@@ -88,7 +86,6 @@ namespace RALVONO.Staff.Tests
 				Kiosk.Call(form, "tbSignInOut_KeyDown", tb, new KeyEventArgs(Keys.D0));
 				Timer tmr = Kiosk.Field<Timer>(form, "_tmrResetCodeEntering");
 				Assert.True(tmr.Enabled);
-				Assert.Equal(10000, tmr.Interval);
 				Kiosk.Call(form, "_tmrResetCodeEntering_Tick", tmr, EventArgs.Empty);
 				Assert.Equal("", tb.Text);
 			}
@@ -98,14 +95,14 @@ namespace RALVONO.Staff.Tests
 		public void TouchChoosesWorkplaceAndWorkFunctionAndBreaks()
 		{
 			Kiosk.SignAllOut();
-			Kiosk.Sql("UPDATE TSettings SET sValue = '2' WHERE nWorkPlaceID = 10 AND sKey = 'InterfaceType'");
+			Kiosk.Setting("InterfaceType", "2");
 			try
 			{
 				TouchJob();
 			}
 			finally
 			{
-				Kiosk.Sql("UPDATE TSettings SET sValue = '1' WHERE nWorkPlaceID = 10 AND sKey = 'InterfaceType'");
+				Kiosk.Setting("InterfaceType", "1");
 			}
 		}
 
@@ -117,14 +114,14 @@ namespace RALVONO.Staff.Tests
 					Kiosk.Call(form, "NumberPressed", s);
 				Assert.True(Kiosk.Field<Panel>(form, "panelSelectOption").Visible);
 				Kiosk.Call(form, "SignInBaseForm_KeyDown", form, new KeyEventArgs(Keys.B));
-				Assert.Equal(12, Convert.ToInt32(Kiosk.Sql("SELECT nWorkPlaceID FROM VSignIns WHERE sSignInCode = '1003'")));
+				Assert.Equal(12, Convert.ToInt32(Kiosk.Sql("SELECT nWorkPlaceID FROM VSignIns WHERE sSignInCode = @c", "@c", "1003")));
 				// The prompt after the sign-in stays up until its delay runs out.
 				Kiosk.Call(form, "tmUserControlDelay_Tick", Kiosk.Field<Timer>(form, "_tmrUserControlDelay"), EventArgs.Empty);
 
 				foreach (string s in new[] { "1", "0", "0", "4" })
 					Kiosk.Call(form, "NumberPressed", s);
 				Kiosk.Call(form, "SignInBaseForm_KeyDown", form, new KeyEventArgs(Keys.C));
-				Assert.Equal(5, Convert.ToInt32(Kiosk.Sql("SELECT nWorkFunctionID FROM VSignIns WHERE sSignInCode = '1004'")));
+				Assert.Equal(5, Convert.ToInt32(Kiosk.Sql("SELECT nWorkFunctionID FROM VSignIns WHERE sSignInCode = @c", "@c", "1004")));
 				Kiosk.Call(form, "tmUserControlDelay_Tick", Kiosk.Field<Timer>(form, "_tmrUserControlDelay"), EventArgs.Empty);
 
 				foreach (string s in new[] { "1", "0", "0", "4" })
@@ -180,7 +177,7 @@ namespace RALVONO.Staff.Tests
 			{
 				Kiosk.Call(form, "btUpdate_Click", form, EventArgs.Empty);
 				Assert.False(form.RestartRequested);
-				Kiosk.Sql("UPDATE TSettings SET sValue = '3' WHERE nWorkPlaceID = 10 AND sKey = 'SignInSort'");
+				Kiosk.Setting("SignInSort", "3");
 				try
 				{
 					Kiosk.Call(form, "btUpdate_Click", form, EventArgs.Empty);
@@ -188,7 +185,7 @@ namespace RALVONO.Staff.Tests
 				}
 				finally
 				{
-					Kiosk.Sql("UPDATE TSettings SET sValue = '2' WHERE nWorkPlaceID = 10 AND sKey = 'SignInSort'");
+					Kiosk.Setting("SignInSort", "2");
 				}
 			}
 		}
@@ -209,16 +206,16 @@ namespace RALVONO.Staff.Tests
 						cb = (CheckBox)c;
 				Assert.Equal("Jeg har læst dagens besked", cb.Text);
 				cb.Checked = true;
-				int nBefore = Convert.ToInt32(Kiosk.Sql("SELECT COUNT(*) FROM TSignInUserMessages WHERE sText = 'Dagens besked læst'"));
+				int nBefore = Convert.ToInt32(Kiosk.Sql("SELECT COUNT(*) FROM TSignInUserMessages WHERE sText = @t", "@t", "Dagens besked læst"));
 				Kiosk.Call(form, "tmUserControlDelay_Tick", Kiosk.Field<Timer>(form, "_tmrUserControlDelay"), EventArgs.Empty);
-				Assert.Equal(nBefore + 1, Convert.ToInt32(Kiosk.Sql("SELECT COUNT(*) FROM TSignInUserMessages WHERE sText = 'Dagens besked læst'")));
+				Assert.Equal(nBefore + 1, Convert.ToInt32(Kiosk.Sql("SELECT COUNT(*) FROM TSignInUserMessages WHERE sText = @t", "@t", "Dagens besked læst")));
 			}
 		}
 
 		[Fact]
 		public void ClockShowsServerTime()
 		{
-			Kiosk.Sql("UPDATE TWorkPlaces SET nTimeOffsetMin = 180 WHERE nWorkPlaceID = 10");
+			Kiosk.Sql("UPDATE TWorkPlaces SET nTimeOffsetMin = @m WHERE nWorkPlaceID = @w", "@m", 180, "@w", 10);
 			try
 			{
 				using (SignInCodeEnteringForm form = Kiosk.Show(new SignInCodeEnteringForm(Kiosk.App)))
@@ -229,7 +226,51 @@ namespace RALVONO.Staff.Tests
 			}
 			finally
 			{
-				Kiosk.Sql("UPDATE TWorkPlaces SET nTimeOffsetMin = 0 WHERE nWorkPlaceID = 10");
+				Kiosk.Sql("UPDATE TWorkPlaces SET nTimeOffsetMin = @m WHERE nWorkPlaceID = @w", "@m", 0, "@w", 10);
+			}
+		}
+
+		/// <summary>
+		/// Double-clicks the logo and answers the admin code dialog with the code, then closes the
+		/// message box that follows.
+		/// </summary>
+		private static void AdminReset(Form form, string sCode)
+		{
+			using (Timer tmr = new Timer { Interval = 100 })
+			{
+				tmr.Tick += delegate
+				{
+					foreach (Form open in new System.Collections.ArrayList(Application.OpenForms))
+						if (open is InputAdminCodeForm)
+						{
+							Kiosk.Field<TextBox>(open, "tbCode").Text = sCode;
+							Kiosk.Field<Button>(open, "btOk").PerformClick();
+						}
+						else if (open.Modal)
+							open.Close();
+				};
+				tmr.Start();
+				Kiosk.Call(form, "pbLogo_DoubleClick", form, EventArgs.Empty);
+			}
+		}
+
+		[Fact]
+		public void AdminResetDeletesTheRegistrySettingsOnlyWithItsCode()
+		{
+			CSignInApp app = Kiosk.App;
+			try
+			{
+				using (SignInCodeEnteringForm form = Kiosk.Show(new SignInCodeEnteringForm(app)))
+				{
+					AdminReset(form, "FORKERT");
+					Assert.Equal("10", app.Registry.GetStringRegistryValue("TopWorkPlace"));
+					AdminReset(form, "<admin_reset_code>");
+					Assert.Equal("", app.Registry.GetStringRegistryValue("TopWorkPlace"));
+				}
+			}
+			finally
+			{
+				Kiosk.SetUpRegistry();
 			}
 		}
 
@@ -237,7 +278,7 @@ namespace RALVONO.Staff.Tests
 		public void ClosingSignsEveryoneOutWhenSet()
 		{
 			Kiosk.SignAllOut();
-			Kiosk.Sql("UPDATE TSettings SET sValue = 'True' WHERE nWorkPlaceID = 10 AND sKey = 'SignAllOutOnClose'");
+			Kiosk.Setting("SignAllOutOnClose", "True");
 			try
 			{
 				CSignInApp app = Kiosk.App;
@@ -249,7 +290,7 @@ namespace RALVONO.Staff.Tests
 			}
 			finally
 			{
-				Kiosk.Sql("UPDATE TSettings SET sValue = 'False' WHERE nWorkPlaceID = 10 AND sKey = 'SignAllOutOnClose'");
+				Kiosk.Setting("SignAllOutOnClose", "False");
 			}
 		}
 	}

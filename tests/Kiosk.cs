@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using System.Windows.Forms;
 using MySqlConnector;
+using RALVONO.Staff.Shared;
 using RALVONO.Staff.StaffSignIn;
 using Xunit;
 
@@ -23,20 +24,28 @@ namespace RALVONO.Staff.Tests
 			{
 				if (_app == null)
 				{
-					CSignInApp app = CSignInApp.GetInstance;
-					app.Registry.SetStringRegistryValue("AppServerUrl1", "tcp://127.0.0.1:{2}/AppServer{1}.rem");
-					app.Registry.SetStringRegistryValue("AppServerUrl1Label", "Lokal");
-					app.Registry.SetStringRegistryValue("PortV77si", "52731");
-					app.Registry.SetIntRegistryValue("AppServerCurrent", 1);
-					app.Registry.SetStringRegistryValue("TopWorkPlace", "10");
-					app.Registry.SetStringRegistryValue("SignInClientGUID", Guid.NewGuid().ToString());
-					app.InitializeData();
-					_app = app;
+					SetUpRegistry();
+					CSignInApp.GetInstance.InitializeData();
+					_app = CSignInApp.GetInstance;
 				}
 				_app.Settings.Load(_app.Registry, _app.DALC);
 				_app.Settings.ConfirmOnClose = false;
 				return _app;
 			}
+		}
+
+		/// <summary>
+		/// The kiosk's registry values: the stand-in's address and top workplace 10.
+		/// </summary>
+		public static void SetUpRegistry()
+		{
+			CRegistryAccess reg = CSignInApp.GetInstance.Registry;
+			reg.SetStringRegistryValue("AppServerUrl1", "tcp://127.0.0.1:{2}/AppServer{1}.rem");
+			reg.SetStringRegistryValue("AppServerUrl1Label", "Lokal");
+			reg.SetStringRegistryValue("PortV77si", "52731");
+			reg.SetIntRegistryValue("AppServerCurrent", 1);
+			reg.SetStringRegistryValue("TopWorkPlace", "10");
+			reg.SetStringRegistryValue("SignInClientGUID", Guid.NewGuid().ToString());
 		}
 
 		/// <summary>
@@ -63,11 +72,19 @@ namespace RALVONO.Staff.Tests
 		}
 
 		/// <summary>
+		/// Sets a setting of the kiosk's top workplace on the server.
+		/// </summary>
+		public static void Setting(string sKey, string sValue)
+		{
+			Sql("UPDATE TSettings SET sValue = @v WHERE nWorkPlaceID = @w AND sKey = @k", "@v", sValue, "@w", 10, "@k", sKey);
+		}
+
+		/// <summary>
 		/// No sign-in is open on the server, so each test starts from the same state.
 		/// </summary>
 		public static void SignAllOut()
 		{
-			Sql("UPDATE TSignInBreaks SET dtEnd = NOW() WHERE dtEnd IS NULL; UPDATE TSignIns SET dtEnd = NOW(), nCurrentStatus = 4 WHERE dtEnd IS NULL");
+			Sql("UPDATE TSignInBreaks SET dtEnd = NOW() WHERE dtEnd IS NULL; UPDATE TSignIns SET dtEnd = NOW(), nCurrentStatus = @s WHERE dtEnd IS NULL", "@s", (byte)SignInStatus.SignedOut);
 		}
 
 		private static readonly System.Collections.Generic.List<Form> _shown = new System.Collections.Generic.List<Form>();

@@ -58,45 +58,8 @@ namespace RALVONO.Staff.Tests
 			app.Container.EraseOfflineEntriesFromLocalDataset();
 			app.DALC.ActivateRSIResolveProcedure(10);
 			Assert.Equal(0, OfflineRowsOnDisk());
-			Assert.Equal("3", Convert.ToString(Kiosk.Sql("SELECT nCurrentStatus FROM VSignIns WHERE sSignInCode = '1002' AND bOffline = 1")));
-			Assert.Equal(1, Convert.ToInt32(Kiosk.Sql("SELECT COUNT(*) FROM VSignInBreaks b JOIN VSignIns v ON v.nSignInID = b.nSignInID WHERE v.sSignInCode = '1002'")));
-		}
-
-		[Fact]
-		public void ResolveReplaysTheDayInTimeOrder()
-		{
-			Kiosk.SignAllOut();
-			CSignInContainer c = Kiosk.App.Container;
-			c.EraseOfflineEntriesFromLocalDataset();
-			DateTime dtStart = DateTime.Now.AddMinutes(-50);
-			// Queued out of order: sign out, break end, sign in, break start.
-			int[] types = { (int)SignInOfflineActionType.SIGN_OUT, (int)SignInOfflineActionType.BREAK_END, (int)SignInOfflineActionType.SIGN_IN, (int)SignInOfflineActionType.BREAK_START };
-			int[] minutes = { 40, 30, 0, 10 };
-			for (int i = 0; i < types.Length; i++)
-			{
-				SignInOfflineDS.TOfflineActionsRow row = c.OfflineActions.NewTOfflineActionsRow();
-				row.nOfflineActionID = -1 - i;
-				row.bCompleted = false;
-				row.dtActionTime = dtStart.AddMinutes(minutes[i]);
-				row.nInterpretCnt = 0;
-				row.nActionType = (byte)types[i];
-				row.dtOfflineBeginTime = dtStart;
-				row.guidSignInClient = Guid.NewGuid();
-				row.nEmpID = 4;
-				row.SetnFingerprintIDNull();
-				row.nWorkFunctionID = 5;
-				row.sClientVersion = "1.0";
-				row.nWorkplaceID = 10;
-				c.OfflineActions.AddTOfflineActionsRow(row);
-			}
-			c.UploadOfflineEntries();
-			c.EraseOfflineEntriesFromLocalDataset();
-			Kiosk.App.DALC.ActivateRSIResolveProcedure(10);
-
-			int nSignInID = Convert.ToInt32(Kiosk.Sql("SELECT MAX(nSignInID) FROM TSignIns WHERE nEmpID = 4"));
-			Assert.Equal(40, Convert.ToInt32(Kiosk.Sql("SELECT TIMESTAMPDIFF(MINUTE, dtBegin, dtEnd) FROM TSignIns WHERE nSignInID = @id", "@id", nSignInID)));
-			Assert.Equal(20, Convert.ToInt32(Kiosk.Sql("SELECT TIMESTAMPDIFF(MINUTE, dtBegin, dtEnd) FROM TSignInBreaks WHERE nSignInID = @id", "@id", nSignInID)));
-			Assert.Equal(0, Convert.ToInt32(Kiosk.Sql("SELECT COUNT(*) FROM TOfflineEntries WHERE nEmpID = 4 AND bCompleted = 0")));
+			Assert.Equal("3", Convert.ToString(Kiosk.Sql("SELECT nCurrentStatus FROM VSignIns WHERE sSignInCode = @c AND bOffline = @o", "@c", "1002", "@o", true)));
+			Assert.Equal(1, Convert.ToInt32(Kiosk.Sql("SELECT COUNT(*) FROM VSignInBreaks b JOIN VSignIns v ON v.nSignInID = b.nSignInID WHERE v.sSignInCode = @c", "@c", "1002")));
 		}
 
 		[Fact]

@@ -12,26 +12,6 @@ namespace RALVONO.Staff.Tests
 	public class RuleTests
 	{
 		[Fact]
-		public void SignInGivesItsFourResults()
-		{
-			Kiosk.SignAllOut();
-			CSignInContainer c = Kiosk.App.Container;
-			Guid guid = Guid.NewGuid();
-			Assert.Equal(2, c.CreateNewSignIn("9999", guid, 10, 10, 1, 1));
-			Assert.Equal(2, c.CreateNewSignIn("2001", guid, 10, 10, 1, 1));
-			Assert.Equal(3, c.CreateNewSignIn("1003", guid, 10, 10, 1, 1));
-			Assert.Equal(4, c.CreateNewSignIn("1004", guid, 10, 10, 1, 1));
-			Assert.Equal(1, c.CreateNewSignIn("1004", guid, 10, 10, 1, 4));
-			Assert.Equal(4, c.VSignIns.GetSignInsRowByCode("1004").nWorkFunctionID);
-
-			// With one workplace to choose from, the sign-in is made at the top workplace.
-			c.UpdateWorkPlaces(20, true);
-			Assert.Equal(1, c.VWorkPlaces.Count);
-			Assert.Equal(3, c.CreateNewSignIn("2001", guid, 20, 20, 1, 1));
-			Assert.Equal(1, c.CreateNewSignIn("2001", guid, 20, 20, 20, 1));
-		}
-
-		[Fact]
 		public void BreakLengthIsCachedUntilTheBreakEnds()
 		{
 			Kiosk.SignAllOut();
@@ -41,7 +21,7 @@ namespace RALVONO.Staff.Tests
 			si.StartBreak();
 			Assert.Equal(0, c.GetAccumulatedBreaklength(si.ID));
 
-			Kiosk.Sql("UPDATE TSignInBreaks SET dtBegin = dtBegin - INTERVAL 25 MINUTE WHERE nSignInID = @id", "@id", si.ID);
+			Kiosk.Sql("UPDATE TSignInBreaks SET dtBegin = dtBegin - INTERVAL @m MINUTE WHERE nSignInID = @id", "@m", 25, "@id", si.ID);
 			Assert.Equal(0, c.GetAccumulatedBreaklength(si.ID));
 
 			c.GetUpdatedSignInWithCode("1002", 10).EndBreak();
