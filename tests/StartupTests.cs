@@ -72,7 +72,8 @@ namespace RALVONO.Staff.Tests
 			settings.loadSettingsFromXML(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(
 				"<SignInSettingsDS><TSettings><sKey>EnableBreaks</sKey><sValue>1</sValue></TSettings>" +
 				"<TSettings><sKey>ShowAccBreak</sKey><sValue>yes</sValue></TSettings>" +
-				"<TSettings><sKey>TouchDigitCnt</sKey><sValue>x</sValue></TSettings></SignInSettingsDS>")));
+				"<TSettings><sKey>TouchDigitCnt</sKey><sValue>x</sValue></TSettings>" +
+				"<TSettings><sKey>InterfaceType</sKey><sValue>x</sValue></TSettings></SignInSettingsDS>")));
 
 			Assert.True(settings.EnableBreaks);
 			Assert.False(settings.ShowAccBreak);

@@ -133,7 +133,8 @@ namespace RALVONO.Staff.Shared
                 if (oVal is string)
                 {
                     double d = nDefaultValue;
-                    double.TryParse((string)oVal, NumberStyles.Integer, CultureInfo.CurrentCulture, out d);
+                    if (!double.TryParse((string)oVal, NumberStyles.Integer, CultureInfo.CurrentCulture, out d))
+                        return nDefaultValue;
                     return Convert.ToInt32(d);
                 }
                 else
@@ -170,7 +171,8 @@ namespace RALVONO.Staff.Shared
                 if (oVal is string)
                 {
                     double d = nDefaultValue;
-                    double.TryParse((string)oVal, NumberStyles.Integer, CultureInfo.CurrentCulture, out d);
+                    if (!double.TryParse((string)oVal, NumberStyles.Integer, CultureInfo.CurrentCulture, out d))
+                        return nDefaultValue;
                     return Math.Min(nMax, Math.Max(nMin, Convert.ToInt32(d)));
                 }
                 else
@@ -193,7 +195,8 @@ namespace RALVONO.Staff.Shared
                 if (oVal is string)
                 {
                     double d = nDefaultValue;
-                    double.TryParse((string)oVal, NumberStyles.Integer, CultureInfo.CurrentCulture, out d);
+                    if (!double.TryParse((string)oVal, NumberStyles.Integer, CultureInfo.CurrentCulture, out d))
+                        return nDefaultValue;
                     return Convert.ToInt16(d);
                 }
                 else
@@ -216,7 +219,8 @@ namespace RALVONO.Staff.Shared
                 if (oVal is string)
                 {
                     double d = nDefaultValue;
-                    double.TryParse((string)oVal, NumberStyles.Integer, CultureInfo.CurrentCulture, out d);
+                    if (!double.TryParse((string)oVal, NumberStyles.Integer, CultureInfo.CurrentCulture, out d))
+                        return nDefaultValue;
                     return Math.Min(nMax, Math.Max(nMin, Convert.ToInt16(d)));
                 }
                 else
@@ -485,9 +489,7 @@ namespace RALVONO.Staff.Shared
         public static byte[] StreamToBytes(System.IO.Stream str)
         {
             str.Seek(0, System.IO.SeekOrigin.Begin);
-            Byte[] bts = new Byte[(int)str.Length];
-            str.Read(bts, 0, (int)str.Length);
-            return bts;
+            return RALVONO.Staff.AppServer.Shared.CDatasetUtils.ReadFullStream(str);
         }
 
 

@@ -279,13 +279,16 @@ namespace RALVONO.Staff.Shared
 
 		/// <summary>
 		/// The template row is looked up by primary key value 3. Values from nCopyFromIndex onward
-		/// are copied into a new row that is not yet added to the table.
+		/// are copied, when there is such a row, into a new row that is not yet added to the table.
 		/// </summary>
 		public static DataRow CreateNewDefaultRow(DataTable dt, int nCopyFromIndex)
 		{
 			DataRow rw = dt.NewRow();
 			DataRow rwDefault = dt.Rows.Find(3); //ObjectEmptyId
-			CopyRowValues(rwDefault, rw, nCopyFromIndex);
+			if (rwDefault != null)
+			{
+				CopyRowValues(rwDefault, rw, nCopyFromIndex);
+			}
 			return rw;
 		}
 
@@ -386,7 +389,7 @@ namespace RALVONO.Staff.Shared
 		public static string MakeSQLValue(DataColumn dcUpdate, object oValue)
 		{
 			if (dcUpdate.DataType == typeof(System.String))
-				return oValue.ToString().Replace("'", "''");
+				return "'" + oValue.ToString().Replace("'", "''") + "'";
 			else
 				return oValue.ToString();
 		}
@@ -398,7 +401,7 @@ namespace RALVONO.Staff.Shared
 				return null;
 			foreach (DataRow rw in dt.Rows)
 			{
-				if (rw[sColName].Equals(oSearchValue))
+				if (rw.RowState != DataRowState.Deleted && rw[sColName].Equals(oSearchValue))
 					return rw;
 			}
 			return null;
@@ -408,7 +411,7 @@ namespace RALVONO.Staff.Shared
 		{
 			foreach (DataRow rw in dt.Rows)
 			{
-				if (rw[col1].Equals(oSearchValue1) &&
+				if (rw.RowState != DataRowState.Deleted && rw[col1].Equals(oSearchValue1) &&
 					rw[col2].Equals(oSearchValue2))
 					return rw;
 			}
@@ -669,9 +672,10 @@ namespace RALVONO.Staff.Shared
 			}
 			return alRelRows;			
 		}
-		public static string GetSelectSQL(string sTable, string sSelectColumn, ArrayList arrValues)
+		public static string GetSelectSQL(string sTable, string sSelectColumn, ArrayList arrValues, out object[] parameters)
 		{
 			string sSelectWhere = "";
+			ArrayList arrParams = new ArrayList();
 			// An empty list yields "0=1", so the statement matches no rows instead of having an
 			// empty WHERE clause.
 			if (arrValues.Count == 0)
@@ -680,23 +684,32 @@ namespace RALVONO.Staff.Shared
 			}
 			foreach (object oValue in arrValues)
 			{
-				// For example, values 1 and 2 on column Id give "SELECT * FROM T WHERE (Id=1 OR
-				// Id=2) ".
-				sSelectWhere = CStringUtils.AppendToString(sSelectWhere, sSelectColumn + "=" + oValue.ToString(), " OR ");
+				// For example, values 1 and 2 on column Id give "SELECT * FROM T WHERE (Id=@p0 OR
+				// Id=@p1) " with the parameters "@p0", 1, "@p1", 2.
+				string sParam = "@p" + arrParams.Count / 2;
+				sSelectWhere = CStringUtils.AppendToString(sSelectWhere, sSelectColumn + "=" + sParam, " OR ");
+				arrParams.Add(sParam);
+				arrParams.Add(oValue);
 			}
+			parameters = arrParams.ToArray();
 			return string.Format("SELECT * FROM {0} WHERE ({1}) ", sTable, sSelectWhere);
 		}
-		public static string GetSelectSQL(string sTable, string sParentTable, string sParentSelectColumn, string sChildParentCondition, ArrayList arrValues)
+		public static string GetSelectSQL(string sTable, string sParentTable, string sParentSelectColumn, string sChildParentCondition, ArrayList arrValues, out object[] parameters)
 		{
 			string sParentSelectWhere = "";
+			ArrayList arrParams = new ArrayList();
 			if (arrValues.Count == 0)
 			{
 				sParentSelectWhere = "0=1";
 			}
 			foreach (object oValue in arrValues)
 			{
-				sParentSelectWhere = CStringUtils.AppendToString(sParentSelectWhere, sParentTable + "." + sParentSelectColumn + "=" + oValue.ToString(), " OR ");
+				string sParam = "@p" + arrParams.Count / 2;
+				sParentSelectWhere = CStringUtils.AppendToString(sParentSelectWhere, sParentTable + "." + sParentSelectColumn + "=" + sParam, " OR ");
+				arrParams.Add(sParam);
+				arrParams.Add(oValue);
 			}
+			parameters = arrParams.ToArray();
 
 			// The child-parent condition is combined with AND outside the parenthesised OR list,
 			// so it applies to every parent value.

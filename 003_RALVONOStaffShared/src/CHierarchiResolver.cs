@@ -23,14 +23,16 @@ namespace RALVONO.Staff.Shared {
 				foreach ( DataRow row in rows ) {
 					oKeyValue = row[colParent];
 					// The recursion has no cycle check, so a loop in the relation table recurses
-					// until the stack overflows.
-					arrReturn.AddRange(GetMultiParentChain(dtRelation, colKey, oKeyValue, colParent, true));
+					// until the stack overflows. The parent's chain comes back farthest first and is
+					// turned nearest first here, so that only the reversal below orders the list.
+					ArrayList arrParentChain = GetMultiParentChain(dtRelation, colKey, oKeyValue, colParent, true);
+					arrParentChain.Reverse();
+					arrReturn.AddRange(arrParentChain);
 					// Dropping duplicates after each branch keeps shared ancestors reached through
 					// two parents from being listed twice.
 					CArrayUtils.RemoveDuplicates(arrReturn);
 				}
-				// Reversal puts the farthest ancestors first and the starting key last. Each
-				// recursive level also reverses its own result, so deeper orderings are mixed.
+				// Reversal puts the farthest ancestors first and the starting key last.
 				arrReturn.Reverse();
 				return arrReturn;
 		}

@@ -28,9 +28,12 @@ namespace RALVONO.Staff.Shared
         {
             if (Count == 0)
                 return false;
-            int i1 = IndexOfKey(GetKeyAt(oFromKey));
-            int i2 = IndexOfKey(GetKeyAt(oToKey));
-            if (i1 < i2 - 1)
+            // -1 for a bound below the first key; the key at i2 lies inside unless it is oToKey.
+            object oKey1 = GetKeyAt(oFromKey);
+            object oKey2 = GetKeyAt(oToKey);
+            int i1 = oKey1 == null ? -1 : IndexOfKey(oKey1);
+            int i2 = oKey2 == null ? -1 : IndexOfKey(oKey2);
+            if (i1 < i2 - 1 || i1 < i2 && oToKey.CompareTo(oKey2) != 0)
                 return true;
             return false;
         }
@@ -109,7 +112,7 @@ namespace RALVONO.Staff.Shared
         public void RemoveAllFromKey(IComparable oFromKey)
         {
             object oKey = GetKeyAt(oFromKey);
-            int i = IndexOfKey(oKey);
+            int i = oKey == null ? -1 : IndexOfKey(oKey);
             for (int i2 = Count - 1; i2 > i; i2--)
                 RemoveAt(i2);
         }

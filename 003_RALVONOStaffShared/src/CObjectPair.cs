@@ -44,7 +44,7 @@ namespace RALVONO.Staff.Shared {
 		}
 
 		public int CompareTo(object obj) {
-			return (_ob1 as IComparable).CompareTo(obj);
+			return (_ob1 as IComparable).CompareTo(((CObjectPair)obj).Object1);
 		}
 		#endregion
 	}

@@ -33,7 +33,7 @@ namespace RALVONO.Staff.Shared {
                 else {
                     int n1 = CConvertUtils.ToInt(sx.Substring(0, ndash));
                     int n2 = CConvertUtils.ToInt(sx.Substring(ndash + 1));
-                    if (n1 < 1 || n2 < 1 || n1 > n2 || n1 >= 53 || n2 >= 53) {
+                    if (n1 < 1 || n2 < 1 || n1 > n2 || n2 > 53 || nYear > 0 && n2 > CDT.GetWeeksInYear(nYear)) {
                         string s = ml.ml_string(25, "Ugenummeret er ikke udformet korrekt. Skriv for eksempel 2,4-17,21 for at angive flere uger.");
                         throw new StaffException(s);
                     }

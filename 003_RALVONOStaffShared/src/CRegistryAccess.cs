@@ -18,7 +18,9 @@ namespace RALVONO.Staff.Shared
         public CRegistryAccess(string sCompanyName, string sAppName)
         {
             _sApp = sAppName;
-            _rtKey = Registry.CurrentUser.OpenSubKey("Software", true).CreateSubKey(sCompanyName).CreateSubKey(sAppName);
+            using (RegistryKey rkSoftware = Registry.CurrentUser.OpenSubKey("Software", true))
+            using (RegistryKey rkCompany = rkSoftware.CreateSubKey(sCompanyName))
+                _rtKey = rkCompany.CreateSubKey(sAppName);
         }
 
         public void DeleteBaseKey()
@@ -59,7 +61,7 @@ namespace RALVONO.Staff.Shared
         [DebuggerStepThrough]
         public void DeleteRegistryKey(string sCategory, string sKey)
         {
-            if (!HasRegistryKey(sKey))
+            if (GetStringRegistryValue(sCategory, sKey, "") == "")
                 return;
 
             try
@@ -68,7 +70,7 @@ namespace RALVONO.Staff.Shared
                 if (rtKey != null)
                 {
                     if ((sCategory.Length > 0))
-                        rtKey = rtKey.OpenSubKey(sCategory);
+                        rtKey = rtKey.OpenSubKey(sCategory, true);
                     if (rtKey != null)
                         rtKey.SetValue(sKey, "");
                 }
@@ -96,7 +98,8 @@ namespace RALVONO.Staff.Shared
                     if ((sCategoryKey.Length > 0))
                         rtKey = rtKey.OpenSubKey(sCategoryKey);
                     if (rtKey != null)
-                        return rtKey.GetValue(sKey, sDefaultValue).ToString();
+                        using (rtKey != _rtKey ? rtKey : null)
+                            return rtKey.GetValue(sKey, sDefaultValue).ToString();
                 }
             }
             catch (Exception oEx)
@@ -123,6 +126,7 @@ namespace RALVONO.Staff.Shared
                     if ((sCategoryKey.Length > 0))
                         rtKey = rtKey.OpenSubKey(sCategoryKey);
                     if (rtKey != null)
+                    using (rtKey != _rtKey ? rtKey : null)
                     {
                         var oValue = rtKey.GetValue(sKey, nDefaultValue);
                         if (oValue is int)

@@ -24,6 +24,7 @@ namespace RALVONO.Staff.Shared {
 				
 				// Fill the salt with random value.
 				rng.GetNonZeroBytes(saltBytes);
+				rng.Dispose();
 			}
 
 			// Convert plain text into a byte array.
@@ -76,6 +77,7 @@ namespace RALVONO.Staff.Shared {
 
 			// Compute hash value of our plain text with appended salt.
 			byte[] hashBytes = hash.ComputeHash(plainTextWithSaltBytes);
+			hash.Dispose();
 
 			// Create array which will hold hash and original salt bytes.
 			byte[] hashWithSaltBytes = new byte[hashBytes.Length + saltBytes.Length];

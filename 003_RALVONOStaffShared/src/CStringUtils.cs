@@ -64,7 +64,7 @@ namespace RALVONO.Staff.Shared
             if (ex == null)
                 return String.Empty;
             
-            if (ex == ex.InnerException)
+            if (ex.InnerException == null)
             {
                 return ex.Message;
             }
@@ -288,7 +288,8 @@ namespace RALVONO.Staff.Shared
             {
                 if (sStrings[i].Trim().Length > 0)
                 {
-                    sb.Append(sSeperator);
+                    if (sb.Length > 0)
+                        sb.Append(sSeperator);
                     sb.Append(sStrings[i]);
                 }
             }

@@ -124,8 +124,9 @@ namespace RALVONO.Staff.Shared
         public static void Encrypt(string fileIn, string fileOut, string Password)
         {
             // First we are going to open the file streams 
-            var fsIn = new System.IO.FileStream(fileIn, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-            var fsOut = new System.IO.FileStream(fileOut, System.IO.FileMode.Create, System.IO.FileAccess.Write);
+            using (var fsIn = new System.IO.FileStream(fileIn, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+            using (var fsOut = new System.IO.FileStream(fileOut, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+            {
 
             // Then we are going to derive a Key and an IV from the
             // Password and create an algorithm 
@@ -161,6 +162,7 @@ namespace RALVONO.Staff.Shared
             // this will also close the unrelying fsOut stream 
             cs.Close();
             fsIn.Close();
+            }
         }
 
         /// Decrypt a byte array into a byte array using a key and an IV 
@@ -278,8 +280,9 @@ namespace RALVONO.Staff.Shared
         public static void Decrypt(string fileIn, string fileOut, string Password)
         {
             // First we are going to open the file streams 
-            var fsIn = new System.IO.FileStream(fileIn, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-            var fsOut = new System.IO.FileStream(fileOut, System.IO.FileMode.Create, System.IO.FileAccess.Write);
+            using (var fsIn = new System.IO.FileStream(fileIn, System.IO.FileMode.Open, System.IO.FileAccess.Read))
+            using (var fsOut = new System.IO.FileStream(fileOut, System.IO.FileMode.Create, System.IO.FileAccess.Write))
+            {
 
             // Then we are going to derive a Key and an IV from the Password and create an algorithm 
             var pdb = new PasswordDeriveBytes(Password, new byte[] {0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00});
@@ -313,6 +316,7 @@ namespace RALVONO.Staff.Shared
             cs.Close();
             // this will also close the unrelying fsOut stream 
             fsIn.Close();
+            }
         }
     }
 }

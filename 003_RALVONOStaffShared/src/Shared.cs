@@ -156,10 +156,10 @@ namespace RALVONO.Staff.Shared
 
         public static List<ValueLabel> MakeList(DataTable dt, string sRowFilter, bool bAppendDefaultFilter, string sValueCol, string sLabelCol) {
             if (bAppendDefaultFilter) {
-                // Both filters joined with AND. Example: "A=1" and "B=2" give "A=1 AND B=2"; if
-                // one is empty the other is used alone.
+                // Both filters joined with AND. Example: "A=1" and "B=2" give "(A=1) AND (B=2)";
+                // if one is empty the other is used alone.
                 if (sRowFilter.Length > 0 && dt.DefaultView.RowFilter.Length > 0) {
-                    sRowFilter = sRowFilter + " AND " + dt.DefaultView.RowFilter;
+                    sRowFilter = "(" + sRowFilter + ") AND (" + dt.DefaultView.RowFilter + ")";
                 }
                 else {
                     sRowFilter += dt.DefaultView.RowFilter;
@@ -196,7 +196,7 @@ namespace RALVONO.Staff.Shared
         public static ValueLabel[] MakeArray(DataTable dt, string sRowFilter, bool bAppendDefaultFilter, string sValueCol, string sLabelCol) {
             if (bAppendDefaultFilter) {
                 if (sRowFilter.Length > 0 && dt.DefaultView.RowFilter.Length > 0) {
-                    sRowFilter = sRowFilter + " AND " + dt.DefaultView.RowFilter;
+                    sRowFilter = "(" + sRowFilter + ") AND (" + dt.DefaultView.RowFilter + ")";
                 }
                 else {
                     sRowFilter += dt.DefaultView.RowFilter;

@@ -290,11 +290,16 @@ namespace RALVONO.Staff.AppServer.Shared
         bf.Serialize(ms, ds.DataSetName);
         foreach (DataTable dt in ds.Tables)
         {
-          /// Write the Number of Rows in this Datatable
-          bf.Serialize(ms, dt.Rows.Count);
+          /// Write the Number of Rows in this Datatable, deleted rows left out
+          int nDeleted = 0;
+          foreach (DataRow dr in dt.Rows)
+            if (dr.RowState == DataRowState.Deleted)
+              nDeleted++;
+          bf.Serialize(ms, dt.Rows.Count - nDeleted);
           /// Serialize each (value-)field in each row
           foreach (DataRow dr in dt.Rows)
-            bf.Serialize(ms, dr.ItemArray);
+            if (dr.RowState != DataRowState.Deleted)
+              bf.Serialize(ms, dr.ItemArray);
         }
 
         // return the compressed form of the table.
@@ -398,7 +403,7 @@ namespace RALVONO.Staff.AppServer.Shared
         case "TSignInUserMessages":
           return new RALVONO.Staff.Shared.SignInOfflineDS.TSignInUserMessagesDataTable();
         default:
-          throw new Exception("Unknown Dataset Type specied: " + sName);
+          return null;
       }
     }
 
