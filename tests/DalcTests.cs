@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Remoting;
 using RALVONO.Staff.ClientHelper;
 using RALVONO.Staff.DALC;
 using RALVONO.Staff.Shared;
@@ -25,6 +26,41 @@ namespace RALVONO.Staff.Tests
 			Assert.True(dalc.TryLoginPass("GODKEND-4711"));
 			dalc.AcceptLoginGuid(guid);
 			Assert.True(dalc.TryLoginGuid(guid));
+		}
+	}
+
+	public class DalcFailureTests
+	{
+		/// <summary>
+		/// A server that cannot be reached is retried once, then reported to the caller.
+		/// </summary>
+		[Fact]
+		public void ServerLostIsReportedAfterTheRetry()
+		{
+			CDALC dalc = new CDALC("tcp://127.0.0.1:1/AppServerV77si.rem", false);
+			SignInDS ds = new SignInDS();
+			StaffExceptionDataLayer ex = Assert.Throws<StaffExceptionDataLayer>(() => dalc.FillDataSet(ds, "ralvono_SignIn_GetWorkPlaces", new object[] { "@nWorkPlaceID", 10, "@bPlanPlace", false }, "VWorkPlaces"));
+			Assert.IsType<RemotingException>(ex.InnerException);
+			Assert.True(ds.EnforceConstraints);
+			Assert.Throws<StaffExceptionDataLayer>(() => dalc.ExecuteScalarObject("ralvono_QueServerTimeAdjusted", "@nWorkPlaceID", 10));
+		}
+
+		[Fact]
+		public void BatchQueryReportsTheServersOwnError()
+		{
+			CBatchQuerySession ses = new CBatchQuerySession();
+			ses.AddQuery(true, "ralvono_DoLogAction", new object[0]);
+			Assert.Throws<NotSupportedException>(() => StandIn.Dalc().ExecuteBatchQuery(ses));
+		}
+
+		[Fact]
+		public void CacheKeepsEntriesApartForItsMaxAge()
+		{
+			Assert.NotEqual(CCacheItem.MakeCommandParamKey("c", new object[] { 11, 1 }), CCacheItem.MakeCommandParamKey("c", new object[] { 1, 11 }));
+			CStaffDataCache cache = new CStaffDataCache(TimeSpan.FromMinutes(10), 10, 1);
+			CCacheValue item = new CCacheValue("k", 1);
+			cache.AddData(item);
+			Assert.True(item.ExpireTime > CDT.Now.AddMinutes(5));
 		}
 	}
 

@@ -233,6 +233,7 @@ namespace RALVONO.Staff.DALC
 			catch (ConstraintException)
 			{
 				//constraint violations in the loaded data are ignored
+				OnServerRequestEnd();
 			}
 			catch (Exception e)
 			{

@@ -155,11 +155,11 @@ namespace RALVONO.Staff.DALC
         public void FillDataSet(DataSet ds, string sCommand, object[] parameters, string[] sTables)
         {
             int nTryCnt = 0;
+            bool b = ds.EnforceConstraints;
             while (nTryCnt <= _nAllowedRetryCnt)
             {
                 try
                 {
-                    bool b = ds.EnforceConstraints;
                     ds.EnforceConstraints = false;
                     byte[] vals = _rmServer.FillDataSet(ds.DataSetName, sCommand, parameters, sTables);
                     if (vals != null)
@@ -178,6 +178,11 @@ namespace RALVONO.Staff.DALC
                         OnConnectionInfoEvent(false, "Forbindelsen til serveren er tabt. Forsøger igen...");
                         System.Threading.Thread.Sleep(_nRetryDelay);
                     }
+                    else
+                    {
+                        ds.EnforceConstraints = b;
+                        throw;
+                    }
                     continue;
                 }
                 catch (Belikov.GenuineChannels.GenuineExceptions.ServerHasBeenRestarted)
@@ -187,6 +192,11 @@ namespace RALVONO.Staff.DALC
                     {
                         OnConnectionInfoEvent(false, "Forbindelsen til serveren er tabt. Forsøger igen...");
                         System.Threading.Thread.Sleep(1000);
+                    }
+                    else
+                    {
+                        ds.EnforceConstraints = b;
+                        throw;
                     }
                     continue;
                 } 
@@ -215,6 +225,8 @@ namespace RALVONO.Staff.DALC
                         OnConnectionInfoEvent(false, "Forbindelsen til serveren er tabt. Forsøger igen...");
                         System.Threading.Thread.Sleep(_nRetryDelay);
                     }
+                    else
+                        throw;
 					continue;
 				}
                 catch (Belikov.GenuineChannels.GenuineExceptions.ServerHasBeenRestarted)
@@ -225,6 +237,8 @@ namespace RALVONO.Staff.DALC
                         OnConnectionInfoEvent(false, "Forbindelsen til serveren er tabt. Forsøger igen...");
                         System.Threading.Thread.Sleep(1000);
                     }
+                    else
+                        throw;
 					continue;
 				}
 			}
@@ -248,6 +262,8 @@ namespace RALVONO.Staff.DALC
                         OnConnectionInfoEvent(false, "Forbindelsen til serveren er tabt. Forsøger igen...");
                         System.Threading.Thread.Sleep(_nRetryDelay);
                     }
+                    else
+                        throw;
                     continue;
                 }
                 catch (Belikov.GenuineChannels.GenuineExceptions.ServerHasBeenRestarted)
@@ -258,6 +274,8 @@ namespace RALVONO.Staff.DALC
                         OnConnectionInfoEvent(false, "Forbindelsen til serveren er tabt. Forsøger igen...");
                         System.Threading.Thread.Sleep(1000);
                     }
+                    else
+                        throw;
                     continue;
                 }
             }
@@ -284,6 +302,8 @@ namespace RALVONO.Staff.DALC
                         OnConnectionInfoEvent(false, "Forbindelsen til serveren er tabt. Forsøger igen...");
                         System.Threading.Thread.Sleep(_nRetryDelay);
                     }
+                    else
+                        throw;
 				}
                 catch (Belikov.GenuineChannels.GenuineExceptions.ServerHasBeenRestarted)
 				{
@@ -293,6 +313,8 @@ namespace RALVONO.Staff.DALC
                         OnConnectionInfoEvent(false, "Forbindelsen til serveren er tabt. Forsøger igen...");
                         System.Threading.Thread.Sleep(1000);
                     }
+                    else
+                        throw;
 				}
 			}
             cre.ApplyResults(result);
@@ -375,7 +397,7 @@ namespace RALVONO.Staff.DALC
 				{
 					return _rmServer.ExecuteQueryBatch(ses.Items);
 				}
-				catch (Exception)
+				catch (System.Runtime.Remoting.RemotingException)
 				{
 					nTryCnt++;
 					if (nTryCnt <= _nAllowedRetryCnt)
@@ -383,6 +405,8 @@ namespace RALVONO.Staff.DALC
 						OnConnectionInfoEvent(false,"Forbindelsen til serveren er tabt. Forsøger igen...");
 						System.Threading.Thread.Sleep(_nRetryDelay);
 					}
+					else
+						throw;
 					continue;
 				}
 			}

@@ -47,8 +47,10 @@ namespace RALVONO.Staff.DALC
 			string sKey = sCommand;
 			if (parameters != null)
 			{
+				// Each value is written with its length, so values that run together cannot
+				// give the key of other values.
 				foreach (object p in parameters)
-					sKey += p.ToString();
+					sKey += "|" + p.ToString().Length + ":" + p.ToString();
 			}
 			return sKey;
 		}
@@ -183,7 +185,9 @@ namespace RALVONO.Staff.DALC
 		{
 		    try
             {
-                item.ExpireTime = CDT.Now.AddMinutes(1);
+                item.ExpireTime = CDT.Now.AddMinutes(_tsMaxAge.TotalMinutes);
+                if (_htData.ContainsKey(item.Key))
+                    RemoveItem((CCacheItem)_htData[item.Key]);
                 _htData[item.Key] = item;
                 _listData.Add(item);
                 _nCurrentSize += item.Size;
