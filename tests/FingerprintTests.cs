@@ -4,6 +4,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using RALVONO.Staff.AppServer.Shared;
+using RALVONO.Staff.Shared;
 using RALVONO.Staff.StaffSignIn;
 using SecuGen.SecuBSPPro.Windows;
 using Xunit;
@@ -89,6 +90,11 @@ namespace RALVONO.Staff.Tests
 				Tap("quality=30\nFIR:bo-right-index");
 				Assert.Equal("", OpenStatus("1002"));
 				Assert.StartsWith("Finger aftryks kvalitet for lavt", Kiosk.Field<Label>(form, "lbFingerStatus").Text);
+
+				// A scanner that fails (here: its device is gone) is reported, and the kiosk stays up.
+				Kiosk.Field<CFingerPrintEngine>(form, "_fgEngine").CloseDevice();
+				Tap("FIR:bo-right-index");
+				Assert.StartsWith("Der opstod en fejl", Kiosk.Field<Label>(form, "lbFingerStatus").Text);
 			}
 		}
 
@@ -107,11 +113,15 @@ namespace RALVONO.Staff.Tests
 					Tap("FIR:bo-right-index");
 					Assert.True(Kiosk.Field<Panel>(form, "panelOfflineOptions").Visible);
 					Assert.Equal(2, Kiosk.Field<int>(form, "_lastOfflineEmployeeID"));
+					Kiosk.Call(form, "offlineOptionClick", Kiosk.Field<Button>(form, "btOfflineSignIn"), EventArgs.Empty);
+					SignInOfflineDS.TOfflineActionsRow action = (SignInOfflineDS.TOfflineActionsRow)app.Container.OfflineActions.Rows[app.Container.OfflineActions.Rows.Count - 1];
+					Assert.NotEqual(DBNull.Value, action["nFingerprintID"]);
 				}
 			}
 			finally
 			{
 				Kiosk.SetOffline(false);
+				app.Container.EraseOfflineEntriesFromLocalDataset();
 				app.Container.ClearOfflineTime();
 			}
 		}
@@ -165,6 +175,7 @@ namespace RALVONO.Staff.Tests
 			Assert.Equal(515, (int)timeout.BSPError);
 
 			engine.SaveSettings(new FingerEngineSettings { CaptureTimeOut = 5000, MinimumCaptureQuality = 50, SecurityLevel = 7 });
+			Assert.Equal(5000, engine.Settings.CaptureTimeOut);
 			SecuException cancelled = null;
 			Thread t = new Thread(() => { try { engine.Capture(); } catch (SecuException ex) { cancelled = ex; } });
 			t.Start();

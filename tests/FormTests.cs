@@ -167,6 +167,9 @@ namespace RALVONO.Staff.Tests
 				tbPassword.Text = "1001";
 				Kiosk.Call(anne, "tbPassword_KeyPress", tbPassword, new KeyPressEventArgs('\r'));
 				Assert.False(IsOpenOnServer("1001"));
+				// Once the prompt after the sign-out ends, the list is rebuilt and the old entry freed.
+				Kiosk.Call(form, "tmUserControlDelay_Tick", Kiosk.Field<Timer>(form, "_tmrUserControlDelay"), EventArgs.Empty);
+				Assert.True(anne.IsDisposed);
 			}
 		}
 
@@ -209,6 +212,28 @@ namespace RALVONO.Staff.Tests
 				int nBefore = Convert.ToInt32(Kiosk.Sql("SELECT COUNT(*) FROM TSignInUserMessages WHERE sText = @t", "@t", "Dagens besked læst"));
 				Kiosk.Call(form, "tmUserControlDelay_Tick", Kiosk.Field<Timer>(form, "_tmrUserControlDelay"), EventArgs.Empty);
 				Assert.Equal(nBefore + 1, Convert.ToInt32(Kiosk.Sql("SELECT COUNT(*) FROM TSignInUserMessages WHERE sText = @t", "@t", "Dagens besked læst")));
+			}
+		}
+
+		[Fact]
+		public void PromptAfterSignInClosesWhenTheListIsHidden()
+		{
+			Kiosk.SignAllOut();
+			Kiosk.Setting("ShowSignedIn", "False");
+			try
+			{
+				using (SignInCodeEnteringForm form = Kiosk.Show(new SignInCodeEnteringForm(Kiosk.App)))
+				{
+					Kiosk.Enter(form, "tbSignInOut", "1001");
+					Panel panel = Kiosk.Field<Panel>(form, "panelUserControls");
+					Assert.True(panel.Visible);
+					Kiosk.Call(form, "tmUserControlDelay_Tick", Kiosk.Field<Timer>(form, "_tmrUserControlDelay"), EventArgs.Empty);
+					Assert.False(panel.Visible);
+				}
+			}
+			finally
+			{
+				Kiosk.Setting("ShowSignedIn", "True");
 			}
 		}
 

@@ -42,6 +42,7 @@ namespace RALVONO.Staff.Tests
 			CRegistryAccess reg = CSignInApp.GetInstance.Registry;
 			reg.SetStringRegistryValue("AppServerUrl1", "tcp://127.0.0.1:{2}/AppServer{1}.rem");
 			reg.SetStringRegistryValue("AppServerUrl1Label", "Lokal");
+			reg.SetStringRegistryValue("AppServerPreferenceList", "1");
 			reg.SetStringRegistryValue("PortV77si", "52731");
 			reg.SetIntRegistryValue("AppServerCurrent", 1);
 			reg.SetStringRegistryValue("TopWorkPlace", "10");

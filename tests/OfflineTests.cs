@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using RALVONO.Staff.Shared;
 using RALVONO.Staff.StaffSignIn;
@@ -60,6 +61,46 @@ namespace RALVONO.Staff.Tests
 			Assert.Equal(0, OfflineRowsOnDisk());
 			Assert.Equal("3", Convert.ToString(Kiosk.Sql("SELECT nCurrentStatus FROM VSignIns WHERE sSignInCode = @c AND bOffline = @o", "@c", "1002", "@o", true)));
 			Assert.Equal(1, Convert.ToInt32(Kiosk.Sql("SELECT COUNT(*) FROM VSignInBreaks b JOIN VSignIns v ON v.nSignInID = b.nSignInID WHERE v.sSignInCode = @c", "@c", "1002")));
+		}
+
+		[Fact]
+		public void UnreadableUserDataStillKeepsTheOfflineTime()
+		{
+			string sSaved = File.Exists("userData.old") ? File.ReadAllText("userData.old") : null;
+			File.WriteAllText("userData.old", "<SignInOfflineDS><OfflineVariables>");
+			try
+			{
+				using (CSignInContainer fromDisk = new CSignInContainer(Kiosk.App.DALC))
+					Assert.Null(fromDisk.GetOfflineTime());
+			}
+			finally
+			{
+				if (sSaved == null)
+					File.Delete("userData.old");
+				else
+					File.WriteAllText("userData.old", sSaved);
+			}
+		}
+
+		[Fact]
+		public void ConnectionDialogClosedByTheUserStopsItsTest()
+		{
+			Kiosk.SetUpRegistry();
+			using (ConnectionProblem cp = new ConnectionProblem())
+			{
+				cp.Show();
+				Application.DoEvents();
+				System.ComponentModel.BackgroundWorker worker = Kiosk.Field<System.ComponentModel.BackgroundWorker>(cp, "worker");
+				Kiosk.Call(cp, "button1_Click", cp, EventArgs.Empty);
+				DateTime dtEnd = DateTime.Now.AddSeconds(3);
+				while (worker.IsBusy && DateTime.Now < dtEnd)
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(50);
+				}
+				Assert.False(worker.IsBusy);
+				Assert.Equal(ConnectionProblem.ConnectionResolutionEnum.Default, cp.ConnectionResolution);
+			}
 		}
 
 		[Fact]

@@ -175,9 +175,7 @@ namespace RALVONO.Staff.StaffSignIn
 				}
 			}
 
-			// The stored settings object is a fresh empty instance, not the settings that were
-			// passed in.
-			this._settings = new FingerEngineSettings();
+			this._settings = settings;
 		}
 
 		/// <summary>
@@ -391,11 +389,7 @@ namespace RALVONO.Staff.StaffSignIn
 		/// <returns>FPReadDevices[] Array of Devices. If empty, a BSPError exception is thrown</returns>
 		public SecuDevice[] DiscoverDevices()
 		{
-			// The EnumerateDevice result is never assigned here, so error stays ERROR_NONE and
-			// only the loop path runs.
-			BSPError error = BSPError.ERROR_NONE;
-
-			this._secuAPI.EnumerateDevice();
+			BSPError error = this._secuAPI.EnumerateDevice();
 
 			// The array length is the device count, so zero devices gives an empty array that
 			// Initialize rejects.

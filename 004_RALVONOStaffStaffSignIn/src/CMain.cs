@@ -26,8 +26,7 @@ namespace RALVONO.Staff.StaffSignIn
 
         /// <summary>
         /// Order matters: command-line values enter AppSettings before InitFirstRun copies app
-        /// settings to the registry. The outer catch swallows everything, so any unhandled failure
-        /// ends the process without a message.
+        /// settings to the registry. Any unhandled failure ends the process with a message.
         /// </summary>
         [STAThread]
         static void Main()
@@ -90,8 +89,9 @@ namespace RALVONO.Staff.StaffSignIn
 
                 RunMainLoop();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("Fejl under opstart af SignIn. Programmet kan ikke fortsætte. " + ex.Message);
             }
         }
 
@@ -339,7 +339,7 @@ namespace RALVONO.Staff.StaffSignIn
 
                     #region Terminating client
                     // Offline without the offline system cannot run. The catch below rethrows
-                    // because IsOffline is true, ending the app through Main's silent catch.
+                    // because IsOffline is true, ending the app through Main's catch.
                     if (app.IsOffline && !app.Settings.UseOfflineSystem)
                                 throw new SocketException();
                     #endregion //Terminating client

@@ -245,8 +245,8 @@ namespace RALVONO.Staff.StaffSignIn
                 new object[] { "@sSignInCode", sSignInCode, "@nWorkPlaceID", nWorkPlaceID },
                 "VSignIns", "VSignInBreaks");
 
-            // A match in either table counts as found, but the return below reads ds.VSignIns[0],
-            // which requires at least one sign-in row.
+            // A match in either table is merged; a sign-in is returned only when there is a
+            // sign-in row.
             if (ds.VSignIns.Rows.Count > 0 ||
                 ds.VSignInBreaks.Rows.Count > 0)
             {
@@ -255,7 +255,7 @@ namespace RALVONO.Staff.StaffSignIn
                 // AcceptChanges marks the merged rows as unchanged, so CommitChanges does not
                 // treat data just read from the server as pending edits.
                 _dsSignIn.AcceptChanges();
-                return this.GetSignIn(ds.VSignIns[0].nSignInID);
+                return ds.VSignIns.Rows.Count > 0 ? this.GetSignIn(ds.VSignIns[0].nSignInID) : null;
             }
             else
             {
@@ -538,7 +538,8 @@ namespace RALVONO.Staff.StaffSignIn
             }
             catch (Exception)
             {
-
+                // An unreadable file still leaves the one variables row the offline time needs.
+                ensureOneOfflineRow();
             }
 
         }

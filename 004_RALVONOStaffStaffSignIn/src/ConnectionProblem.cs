@@ -41,8 +41,11 @@ namespace RALVONO.Staff.StaffSignIn
 			this.worker.DoWork += new DoWorkEventHandler(this.testConnection);
 			this.worker.ProgressChanged += new ProgressChangedEventHandler(this.progressChanged);
             this.worker.WorkerReportsProgress = true;
+            this.worker.WorkerSupportsCancellation = true;
             this.worker.RunWorkerAsync();
 			this.worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.workerComplete);
+			// However the dialog is closed, the connection test stops with it.
+			this.FormClosing += delegate { this.worker.CancelAsync(); };
 		}
 
 		/// <summary>
@@ -94,13 +97,13 @@ namespace RALVONO.Staff.StaffSignIn
 
 			// Each pass waits 5 seconds, tests the current server, then goes offline or waits 10
 			// seconds and tries again.
-			while (!doWorkEventArgs.Cancel)
+			while (!worker.CancellationPending)
 			{
                 for (int i = 5; 0 < i; i--)
                 {
 			        worker.ReportProgress(0, "Starter test om " + i + "...");
 			        Thread.Sleep(1000);
-			        if (doWorkEventArgs.Cancel)
+			        if (worker.CancellationPending)
 			        {
 			            return;
 			        }
@@ -142,7 +145,7 @@ namespace RALVONO.Staff.StaffSignIn
 			    // go to offline mode
 			    if (this.app.Settings.UseOfflineSystem)
 			    {
-			        if (!doWorkEventArgs.Cancel)
+			        if (!worker.CancellationPending)
 			        {
 			            ConnectionResolution = ConnectionResolutionEnum.Offline;
 			        }
@@ -150,7 +153,7 @@ namespace RALVONO.Staff.StaffSignIn
 			        {
 			            worker.ReportProgress(0, "Ingen forbindelse fundet. Denne klient går i offline tilstand. (" + wait + ")");
 			            Thread.Sleep(1000);
-			            if (doWorkEventArgs.Cancel)
+			            if (worker.CancellationPending)
 			            {
 			                break;
 			            }
@@ -162,7 +165,7 @@ namespace RALVONO.Staff.StaffSignIn
 			    {
 			        worker.ReportProgress(0, "Ingen forbindelse fundet." + (wait + 5) + ")");
 			        Thread.Sleep(1000);
-			        if (doWorkEventArgs.Cancel)
+			        if (worker.CancellationPending)
 			        {
 			            return;
 			        }

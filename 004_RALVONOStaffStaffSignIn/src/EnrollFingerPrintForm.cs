@@ -217,8 +217,9 @@ namespace RALVONO.Staff.StaffSignIn
                     DialogResult = DialogResult.OK;
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Write("Scanner fejl: " + e.Message);
             }
         }
 

@@ -501,11 +501,16 @@ namespace RALVONO.Staff.StaffSignIn
         /// </summary>
         private void RefreshSignedInPlanel()
         {
-            panelSignedIn.Controls.Clear();
+            // The entries are disposed as they leave the panel, so their handles are freed.
+            while (panelSignedIn.Controls.Count > 0)
+                panelSignedIn.Controls[0].Dispose();
 
             // The panel is cleared before this check, so turning off ShowSignedIn leaves it empty.
             if (Settings.ShowSignedIn.Equals(false))
+            {
+                ResetState();
                 return;
+            }
 
             foreach (DataRowView dv in ContSignIns.VSignIns.DefaultView)
             {
@@ -1203,6 +1208,7 @@ namespace RALVONO.Staff.StaffSignIn
             }
             catch (Exception ex)
             {
+                _bAutoRestarting = false;
                 ExceptionManager.Publish(ex);
             }
         }
@@ -1248,6 +1254,8 @@ namespace RALVONO.Staff.StaffSignIn
                     !RestartRequested &&
                      DialogResult.Yes != ShowMessageBox(ml.ml_string(42, "Denne handling vil lukke for SignIn. Er du sikker på at du vil lukke SignIn?"), ml.ml_string(43, "Luk SignIn"), MessageBoxButtons.YesNo))
                 {
+                    // The form stays open, so it goes on following the Windows clock.
+                    SystemEvents.TimeChanged += new System.EventHandler(this.SystemEvents_TimeChanged);
                     e.Cancel = true;
                     return;
                 }
@@ -1391,7 +1399,9 @@ namespace RALVONO.Staff.StaffSignIn
                 if (bResetTouchState == true)
                     ResetState();
             }
-            flowSelectOptionBody.Controls.Clear();
+            // A retry that asks for another choice has just filled the panel with its buttons.
+            if (bResetTouchState == true)
+                flowSelectOptionBody.Controls.Clear();
         }
 
         private void panelSignedIn_Paint(object sender, PaintEventArgs e)
@@ -1573,7 +1583,6 @@ namespace RALVONO.Staff.StaffSignIn
             else
                 row.SetnFingerprintIDNull();
 
-            row.SetnFingerprintIDNull();
             row.nInterpretCnt = 0;
             row.nWorkFunctionID = 1;
             row.sClientVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
@@ -1770,6 +1779,9 @@ namespace RALVONO.Staff.StaffSignIn
                 {
                     components.Dispose();
                 }
+                _tmrUserControlDelay.Dispose();
+                _tmrClock.Dispose();
+                _tmrUpdateServerTime.Dispose();
             }
 
             base.Dispose(disposing);

@@ -36,7 +36,9 @@ namespace RALVONO.Staff.StaffSignIn
 
 		private void SignInCodeEnteringForm_Load(object sender, EventArgs e)
 		{
-			_tmrResetCodeEntering = new Timer();
+			// In components, so the timer is disposed with the form.
+			components = new System.ComponentModel.Container();
+			_tmrResetCodeEntering = new Timer(components);
 			_tmrResetCodeEntering.Interval = 10000;
 			_tmrResetCodeEntering.Tick += new EventHandler(_tmrResetCodeEntering_Tick);
 

@@ -468,8 +468,10 @@ namespace RALVONO.Staff.StaffSignIn
 					_scannerStatus = ScannerStatusEnum.Ready;
 					SetFingerStatusThreadSafe( null );
 					// The wait is the only point where a pulse is picked up. Dispose clears
-					// _runScannerThread and then pulses, so the check that follows is what lets
-					// the thread leave the loop.
+					// _runScannerThread and then pulses, so the checks around the wait are what
+					// let the thread leave the loop, also when Dispose came before the wait.
+					if( !_runScannerThread )
+						break;
 					Monitor.Wait( _fgEngine );
 					if( !_runScannerThread )
 					{
@@ -506,11 +508,12 @@ namespace RALVONO.Staff.StaffSignIn
 				catch( SecuException ex )
 				{
 					// Only BSP errors 515 and 9 are treated as a capture that ended without a
-					// usable finger. Any other error is rethrown, and it escapes the worker
-					// thread.
+					// usable finger. Any other error is shown as a serious scanner error, and the
+					// thread waits for the next finger.
 					if( (int)ex.BSPError != 515 && (int)ex.BSPError != 9 ) //Capture
 					{
-						throw ex;
+						this._validatingStatus = ValidatingStatusEnum.FailSerious;
+						SetFingerStatusThreadSafe( null );
 					}
 					else
 					{
@@ -659,6 +662,7 @@ namespace RALVONO.Staff.StaffSignIn
 			}
 			catch( Exception )
 			{
+				_validatingStatus = ValidatingStatusEnum.Waiting;
 				try{ this.status( "Forbindelses fejl til serveren", Color.Red ); }
 				catch( Exception ) { }
 			}
@@ -706,7 +710,7 @@ namespace RALVONO.Staff.StaffSignIn
 				else if( si.IsOnBreak )
 				{
 					if( !this.AttemptBreakInOut( sMatch ) )
-						this.ShowSplashMessage( MessageStatus.Error, sText, 4/*DefaultMessageDelay*/ );
+						this.ShowSplashMessage( MessageStatus.Error, ml.ml_string( 41, "Kode er ikke genkendt" ), 4/*DefaultMessageDelay*/ );
 
 					this.ResetFingerPrintState( DelayBetweenFingerScan );
 				}
@@ -749,8 +753,7 @@ namespace RALVONO.Staff.StaffSignIn
 
 					if( !this.AttemptBreakInOut( _sFingerInputCode ) )
 					{
-						string sText = "";
-						this.ShowSplashMessage( MessageStatus.Error, sText, 4/*DefaultMessageDelay*/ );
+						this.ShowSplashMessage( MessageStatus.Error, ml.ml_string( 41, "Kode er ikke genkendt" ), 4/*DefaultMessageDelay*/ );
 					}
 					this.ResetFingerPrintState( 0 );
 					_validatingStatus = ValidatingStatusEnum.Waiting;

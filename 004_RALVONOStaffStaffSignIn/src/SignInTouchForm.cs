@@ -78,9 +78,8 @@ namespace RALVONO.Staff.StaffSignIn {
 
 		private void btTouchBreak_Click(object sender, EventArgs e) {
 			try {
-				string sText = "";
 				if (!AttemptBreakInOut(_sbTouchEntered.ToString()))
-					ShowSplashMessage(MessageStatus.Error, sText, 4);
+					ShowSplashMessage(MessageStatus.Error, MultiLang.ml.ml_string(41, "Kode er ikke genkendt"), 4);
 			}
 			catch (Exception ex) {
 				ExceptionManager.Publish(ex);

@@ -381,10 +381,8 @@ namespace RALVONO.Staff.StaffSignIn {
 					// Stop 'eating' the return key
 					e.Handled = true;
 
-					// _proposedNewStatus is set by the button that opened the prompt;
-					// _bEnteringPassword is not cleared here, so UpdateStatus keeps the prompt
-					// visible after a successful change until focus leaves the box or the timer
-					// fires.
+					// _proposedNewStatus is set by the button that opened the prompt; the prompt
+					// closes once the change is made.
 					switch (_proposedNewStatus) {
 						case SignInStatus.OnBreak:
 							_signIn.StartBreak();
@@ -397,6 +395,7 @@ namespace RALVONO.Staff.StaffSignIn {
 							break;
 					}
 
+					_bEnteringPassword = false;
 					UpdateStatus();
 					NotifyStatusChanged();
 				}
@@ -508,7 +507,9 @@ namespace RALVONO.Staff.StaffSignIn {
 			// The timer is created here rather than in InitializeComponent, so it is null until
 			// Load runs; UpdateStatus with _bEnteringPassword set before Load would fail on
 			// tmStopEdit.
-			tmStopEdit = new Timer();
+			// In components, so the timer is disposed with the control.
+			components = new System.ComponentModel.Container();
+			tmStopEdit = new Timer(components);
 			tmStopEdit.Interval = 30000;
 			tmStopEdit.Tick += new EventHandler(this.tmStopEdit_Tick);
 		}

@@ -33,7 +33,9 @@ namespace RALVONO.Staff.StaffSignIn {
 		private void SplashMessageForm_Load(object sender, System.EventArgs e) {
 			// A timeout of zero or less leaves the message open until a click or key press.
 			if (_nAutoCloseSecs > 0) {
-				Timer tm = new Timer();
+				// In components, so the timer is disposed with the form, also when it is closed early.
+				components = new System.ComponentModel.Container();
+				Timer tm = new Timer(components);
 				// Seconds to milliseconds, for example 4 gives 4000.
 				tm.Interval = _nAutoCloseSecs * 1000;
 				tm.Tick += new EventHandler(tm_Tick);
