@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Runtime.Remoting;
 using RALVONO.Staff.ClientHelper;
 using RALVONO.Staff.DALC;
@@ -43,6 +44,10 @@ namespace RALVONO.Staff.Tests
 			Assert.IsType<RemotingException>(ex.InnerException);
 			Assert.True(ds.EnforceConstraints);
 			Assert.Throws<StaffExceptionDataLayer>(() => dalc.ExecuteScalarObject("ralvono_QueServerTimeAdjusted", "@nWorkPlaceID", 10));
+			DataTable changed = new DataTable("TChanged");
+			changed.Columns.Add("nID", typeof(int));
+			changed.Rows.Add(1);
+			Assert.IsType<RemotingException>(Assert.Throws<StaffExceptionDataLayer>(() => dalc.CommitChanges(1, 10, changed)).InnerException);
 		}
 
 		[Fact]
