@@ -19,7 +19,6 @@ namespace RALVONO.Staff.ClientHelper
             CAppServerConnectionConfig urlConfig = new CAppServerConnectionConfig(reg);
             var urlOptions = urlConfig.GetUrlOptions();
             urlConfig.CurrentUrl = (int)urlOptions[0].Value;
-            return;
         }
 
         public void SetAppServerCurrent(CRegistryAccess reg, string sAppServerVersionString)
@@ -61,8 +60,6 @@ namespace RALVONO.Staff.ClientHelper
             }
             if (! urlConfig.IsCurrentUrlSet)
                 throw new StaffException("Ingen af de mulige forbindelser ser ud til at virke fra denne PC.");
-            else
-                return;
         }
         
         public int RunSimpleTest(CDALC dalc)
