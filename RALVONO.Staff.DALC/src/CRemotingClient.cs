@@ -29,14 +29,14 @@ namespace RALVONO.Staff.DALC
 				ConnectionInfoEvent(this,new BoolStringEventArg(bOk,sInfo));
 		}
 
-		static bool customXertificateValidation(object sender, System.Security.Cryptography.X509Certificates.X509Certificate cert, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors error)
+		static bool customCertificateValidation(object sender, System.Security.Cryptography.X509Certificates.X509Certificate cert, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors error)
 		{
 			return error == System.Net.Security.SslPolicyErrors.None;
 		}
 
 		public static CRemotingClient CreateRemote(string sUrl)
 		{
-			System.Net.ServicePointManager.ServerCertificateValidationCallback += customXertificateValidation;
+			System.Net.ServicePointManager.ServerCertificateValidationCallback += customCertificateValidation;
 
 			CRemotingClient rc = new CRemotingClient();
 
@@ -44,8 +44,7 @@ namespace RALVONO.Staff.DALC
 			{
 				try
 				{
-                    Random ran = new Random();
-                    ChannelServices.RegisterChannel(new TcpClientChannel("Staff" + ran.Next() + DateTime.Now.ToString(),null),false);
+                    ChannelServices.RegisterChannel(new TcpClientChannel("Staff" + new Random().Next() + DateTime.Now.ToString(),null),false);
 			    }
 			    catch (Exception)
 			    {}
@@ -93,17 +92,17 @@ namespace RALVONO.Staff.DALC
 				var props = new System.Collections.Hashtable();
 
 				props["name"] = "StaffGTcp";
-				var channel2 = new GenuineTcpChannel(props, null, null);
+				var channel = new GenuineTcpChannel(props, null, null);
 				
-				ChannelServices.RegisterChannel(channel2, false);
-				channel2.GenuineChannelsEvent += ch2_GenuineChannelsEvent;
+				ChannelServices.RegisterChannel(channel, false);
+				channel.GenuineChannelsEvent += channel_GenuineChannelsEvent;
 			}
 			catch (Exception)
 			{
 			}
 		}
 
-        private void ch2_GenuineChannelsEvent(object sender, GenuineEventArgs e)
+        private void channel_GenuineChannelsEvent(object sender, GenuineEventArgs e)
         {
             bool bOnline = false;
             switch (e.EventType)
@@ -139,7 +138,6 @@ namespace RALVONO.Staff.DALC
 				dt.Merge(CDatasetUtils.DecompressDataTable(vals));
 			else
 				throw new StaffException("Forbindelsesfejl under serverforspørgsel");
-			return;
 		}
 
 		public void FillTable(DataTable dt, string sCommand, object[] parameters)
@@ -149,13 +147,12 @@ namespace RALVONO.Staff.DALC
 				dt.Merge(CDatasetUtils.DecompressDataTable(vals));
 			else
 				throw new StaffException("Forbindelsesfejl under serverforspørgsel");
-			return;
 		}
 
         public void FillDataSet(DataSet ds, string sCommand, object[] parameters, string[] sTables)
         {
             int nTryCnt = 0;
-            bool b = ds.EnforceConstraints;
+            bool bEnforceConstraints = ds.EnforceConstraints;
             while (nTryCnt <= _nAllowedRetryCnt)
             {
                 try
@@ -168,7 +165,7 @@ namespace RALVONO.Staff.DALC
                     }
                     else
                         throw new StaffException("Forbindelsesfejl under serverforspørgsel");
-                    ds.EnforceConstraints = b;
+                    ds.EnforceConstraints = bEnforceConstraints;
                 }
                 catch (System.Runtime.Remoting.RemotingException)
                 {
@@ -180,7 +177,7 @@ namespace RALVONO.Staff.DALC
                     }
                     else
                     {
-                        ds.EnforceConstraints = b;
+                        ds.EnforceConstraints = bEnforceConstraints;
                         throw;
                     }
                     continue;
@@ -195,7 +192,7 @@ namespace RALVONO.Staff.DALC
                     }
                     else
                     {
-                        ds.EnforceConstraints = b;
+                        ds.EnforceConstraints = bEnforceConstraints;
                         throw;
                     }
                     continue;
@@ -205,7 +202,6 @@ namespace RALVONO.Staff.DALC
                 }
                 break;
             }
-            return;
         }
 
 		public object ExecuteScalarObject(string sCommand, object[] parameters)
@@ -416,8 +412,7 @@ namespace RALVONO.Staff.DALC
         public Stream LoadBlob(string sBlobTable, string sIDCol, string sBlobCol, int nBlobID)
         {
             byte[] blob = _rmServer.LoadBlob(sBlobTable, sIDCol, sBlobCol, nBlobID);
-            Stream stream = new MemoryStream(blob);
-            return stream;
+            return new MemoryStream(blob);
         }
 
         public int InsertBlob(string sBlobTable, string sIDCol, string sBlobCol, Stream stream)
@@ -438,8 +433,7 @@ namespace RALVONO.Staff.DALC
 
 		public byte[] LoadMergedContractBlob(int nEmpID, int nEmploymentID, int nContractID, bool bConvert)
 		{
-			var blob = _rmServer.LoadMergedContractBlob(nEmpID, nEmploymentID, nContractID, bConvert);
-			return blob;
+			return _rmServer.LoadMergedContractBlob(nEmpID, nEmploymentID, nContractID, bConvert);
 		}
 
 		public void SendMail(CMailRequest req)
@@ -467,15 +461,15 @@ namespace RALVONO.Staff.DALC
 			_rmServer.CancelServerJob(nJobID);
 		}
 
-        public RALVONO.Staff.AppServer.Shared.CMatchFingerprintResult MatchFingerprint(byte nMatchType, int nWorkPlaceID, int nMatchingThreshold, byte[] btsTemplate)
+        public CMatchFingerprintResult MatchFingerprint(byte nMatchType, int nWorkPlaceID, int nMatchingThreshold, byte[] btsTemplate)
         {
             switch (nMatchType)
             {
-                case 4 :
+                case (byte)FingerprintMatchType.Infragistics :
                     {
                         return _rmServer.MatchFingerprint(nWorkPlaceID, nMatchingThreshold, btsTemplate);
                     }
-                case 5 :
+                case (byte)FingerprintMatchType.SecuGen :
                     {
                         return _rmServer.MatchFingerprintSecuGen(nWorkPlaceID, nMatchingThreshold, btsTemplate);
                     }

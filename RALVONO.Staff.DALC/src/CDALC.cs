@@ -128,7 +128,6 @@ namespace RALVONO.Staff.DALC
 		/// <returns>The table into which the query result was loaded.</returns>
 		public DataTable GetDataTable(string sQuery)
 		{
-			TimeSpan			ts;
 			DateTime			dtStart;
 
 			try 
@@ -144,8 +143,7 @@ namespace RALVONO.Staff.DALC
 				_remotingClient.FillTable(dt, sQuery);
 				OnServerRequestEnd();
 
-				ts = DateTime.Now - dtStart;
-				_tsLastRequest = ts;
+				_tsLastRequest = DateTime.Now - dtStart;
 
 				return dt;
 			}
@@ -162,7 +160,6 @@ namespace RALVONO.Staff.DALC
 		/// <param name="parameters">The command parameters</param>
 		public DataTable GetDataTable(string sCommand, object[] parameters)
 		{
-			TimeSpan					ts;
 			DateTime					dtStart; 
 			CCacheTable		dt;
 
@@ -196,8 +193,7 @@ namespace RALVONO.Staff.DALC
 					_cache.AddData(new CCacheTable(
 						CCacheItem.MakeCommandParamKey(sCommand, parameters),tb));
 
-				ts = DateTime.Now - dtStart;
-				_tsLastRequest = ts;
+				_tsLastRequest = DateTime.Now - dtStart;
 
 				return tb;
 			}
@@ -212,7 +208,6 @@ namespace RALVONO.Staff.DALC
 		/// </summary>
 		public void FillTables(IStaffDSContainer ds, string sCommand, object[] parameters, string[] sTables)
 		{
-			TimeSpan	ts;
 			DateTime	dtStart;
 
 			try 
@@ -227,8 +222,7 @@ namespace RALVONO.Staff.DALC
 
 				OnServerRequestEnd();
 
-				ts = DateTime.Now - dtStart;
-				_tsLastRequest = ts;
+				_tsLastRequest = DateTime.Now - dtStart;
 			}
 			catch (ConstraintException)
 			{
@@ -250,7 +244,6 @@ namespace RALVONO.Staff.DALC
 		/// <param name="sTables">The table array</param>
 		public void FillDataSet(DataSet dsData, string sCommand, object[] parameters, params string[] sTables)
 		{
-			TimeSpan	ts;
 			DateTime	dtStart;
 
 			try 
@@ -260,8 +253,7 @@ namespace RALVONO.Staff.DALC
 
 				dtStart = DateTime.Now;
 				_remotingClient.FillDataSet(dsData, sCommand, parameters, sTables);
-				ts = DateTime.Now - dtStart;
-				_tsLastRequest = ts;
+				_tsLastRequest = DateTime.Now - dtStart;
 			}
 			catch (ConstraintException)
 			{
@@ -348,7 +340,7 @@ namespace RALVONO.Staff.DALC
 			try
 			{
 				CCacheValue pairValue;
-				decimal dRes = (decimal) 0;
+				decimal dRes = 0;
 				
 				// see if the item is in the cache and is valid
 				// if so, return it
@@ -404,9 +396,7 @@ namespace RALVONO.Staff.DALC
 				}
 				
 				//execute the command on the server
-				int nRes = 0;
-				object oRes = ExecuteScalarObject(sCommand, parameters);
-				nRes = CConvertUtils.ToInt(oRes);
+				int nRes = CConvertUtils.ToInt(ExecuteScalarObject(sCommand, parameters));
 			
 				if (_cache != null)
 					_cache.AddData(new CCacheValue(
@@ -441,9 +431,7 @@ namespace RALVONO.Staff.DALC
 				}
 				
 				//execute the command on the server
-				int nRes = 0;
-				object oRes = ExecuteScalarObject(sSQL);
-				nRes = CConvertUtils.ToInt(oRes);
+				int nRes = CConvertUtils.ToInt(ExecuteScalarObject(sSQL));
 			
 				if (_cache != null)
 					_cache.AddData(new CCacheValue(sSQL, nRes));

@@ -106,7 +106,7 @@ namespace RALVONO.Staff.DALC
 			{
 				nColW += 4 + col.MaxLength / 2;
 			}
-			return 1000 + (nColW) * dt.Rows.Count;
+			return 1000 + nColW * dt.Rows.Count;
 		}
 	}
  
@@ -149,7 +149,7 @@ namespace RALVONO.Staff.DALC
 				}
 				nSum = nSum + 1000 + nColW * dt.Rows.Count;
 			}
-			return (650) + nSum;
+			return 650 + nSum;
 		}
 	}
  
@@ -193,8 +193,7 @@ namespace RALVONO.Staff.DALC
                 _nCurrentSize += item.Size;
                 if (_listData.Count > _nMaxObjectCnt)
                 {
-                    var des = _listData[0] as CCacheItem;
-                    RemoveItem(des);
+                    RemoveItem((CCacheItem)_listData[0]);
                 }
             }
             catch (Exception)
