@@ -349,7 +349,7 @@ namespace RALVONO.Staff.Shared
 				if (dr.Table == null || !ProtectColumn(dr.Table.Columns[i]))
 				{
 					if ((dr.Table.Columns[i].DataType == typeof(System.Decimal)) && (dr[i].Equals((decimal)0)) 
-						|| ((dr.Table.Columns[i].DataType == typeof(System.Int32)) && (dr[i].Equals((int)0))) 
+						|| ((dr.Table.Columns[i].DataType == typeof(System.Int32)) && (dr[i].Equals(0))) 
 						|| ((dr.Table.Columns[i].DataType == typeof(System.Int16)) && (dr[i].Equals((Int16)0)) 
 						|| ((dr.Table.Columns[i].DataType == typeof(System.Byte)) && (dr[i].Equals((byte)0)))))
 					{

@@ -127,12 +127,12 @@ namespace RALVONO.Staff.Shared {
                try {
                     // A null, DBNull or zero divisor, or any conversion failure, yields 0 instead
                     // of throwing.
-                    if ( IsNull( o1 ) || IsNull( o2 ) || Convert.ToDecimal( o2 ) == (decimal)0 )
-                         return (decimal)0;
+                    if ( IsNull( o1 ) || IsNull( o2 ) || Convert.ToDecimal( o2 ) == 0 )
+                         return 0;
                     return Convert.ToDecimal( o1 ) / Convert.ToDecimal( o2 );
                } catch {
                }
-               return (decimal)0;
+               return 0;
           }
 
           public static bool IsDecimalEqual( decimal d1, decimal d2, decimal fTolerance ) {
