@@ -101,12 +101,12 @@ namespace RALVONO.Staff.DALC
 		protected override int CalcSize()
 		{
 			DataTable dt = _obj as DataTable;
-			int nColW = 80;
+			int nColW = Const.DataRowOverheadSize;
 			foreach (DataColumn col in dt.Columns)
 			{
 				nColW += 4 + col.MaxLength / 2;
 			}
-			return 1000 + nColW * dt.Rows.Count;
+			return Const.DataTableOverheadSize + nColW * dt.Rows.Count;
 		}
 	}
  
@@ -142,14 +142,14 @@ namespace RALVONO.Staff.DALC
 			foreach (string s in _sTables)
 			{
 				DataTable dt = dso.Tables[s];
-				nColW = 80;
+				nColW = Const.DataRowOverheadSize;
 				foreach (DataColumn col in dt.Columns)
 				{
 					nColW = nColW + 4 + col.MaxLength / 2;
 				}
-				nSum = nSum + 1000 + nColW * dt.Rows.Count;
+				nSum = nSum + Const.DataTableOverheadSize + nColW * dt.Rows.Count;
 			}
-			return 650 + nSum;
+			return Const.DataSetOverheadSize + nSum;
 		}
 	}
  
