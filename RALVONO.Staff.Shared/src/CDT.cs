@@ -244,7 +244,7 @@ namespace RALVONO.Staff.Shared {
         }
 
 
-        public static readonly CDT DefaultAnchorDate = FromPackedDate(20010101);
+        public static readonly CDT DefaultAnchorDate = FromPackedDate(Const.DefaultAnchorDate);
 
 
         public static CDT InvalidDate {
@@ -427,7 +427,7 @@ namespace RALVONO.Staff.Shared {
 
 
         public static Int16 PackedTimeDisplay(Int16 ntPackedTime) {
-            return (Int16)(ntPackedTime % (24 * 60));
+            return (Int16)(ntPackedTime % Const.MinutesInADay);
         }
 
 
@@ -523,7 +523,7 @@ namespace RALVONO.Staff.Shared {
                 throw new StaffExceptionUserMessage(ml.ml_string(23, "Vagten er for lang. Det må ikke være mere end 24 timer fra start til slut på vagten."));
             }
 
-            return (Int16)(24 * 60 + _dt.Hour * 60 + _dt.Minute);
+            return (Int16)(Const.MinutesInADay + _dt.Hour * 60 + _dt.Minute);
         }
 
 
@@ -533,7 +533,7 @@ namespace RALVONO.Staff.Shared {
 
 
         public static string ToTimeString(Int16 ntPacked) {
-            return ntPacked == 24 * 60 ? "24:00" : CDT.FromPackedTime(ntPacked).ToString("HH:mm");
+            return ntPacked == Const.MinutesInADay ? "24:00" : CDT.FromPackedTime(ntPacked).ToString("HH:mm");
         }
 
 

@@ -165,7 +165,7 @@ namespace RALVONO.Staff.Shared {
 
             ir.bValid = true;
             if (ir.ntBegin > ir.ntEnd) {
-                ir.ntEnd += (24 * 60);
+                ir.ntEnd += Const.MinutesInADay;
             }
 
             return ir;
