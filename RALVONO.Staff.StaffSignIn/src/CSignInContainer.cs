@@ -152,10 +152,10 @@ namespace RALVONO.Staff.StaffSignIn
             else
             {
                 // The database result is cast to short, so the total must fit in a short.
-                short sBreakLength = (short)_dalc.ExecuteScalarInt("ralvono_SignIn_QueAccBreakLength",
+                short nBreakLength = (short)_dalc.ExecuteScalarInt("ralvono_SignIn_QueAccBreakLength",
                     "@nSignInID", nSignInID);
-                _dcBreakLengths[nSignInID] = sBreakLength;
-                return sBreakLength;
+                _dcBreakLengths[nSignInID] = nBreakLength;
+                return nBreakLength;
             }
         }
 
@@ -225,7 +225,7 @@ namespace RALVONO.Staff.StaffSignIn
         /// </summary>
         /// <param name="nMatchType">Can be statespecific (fingerprints only for a given state) or global.</param>
         /// <returns>CMatchFingerprintResult</returns>
-        public RALVONO.Staff.AppServer.Shared.CMatchFingerprintResult
+        public CMatchFingerprintResult
             MatchFingerprint(byte nMatchType, int nWorkPlaceID, int nMatchingThreshold, byte[] btsTemplate)
         {
             return _dalc.MatchFingerprint(nMatchType, nWorkPlaceID, nMatchingThreshold, btsTemplate);
@@ -347,7 +347,7 @@ namespace RALVONO.Staff.StaffSignIn
             // below is raised after the row has left the table.
             string sLabel = cSignIn.Row.sLabel;
             int nEmpID = cSignIn.Row.nEmpID;
-            int dDate = cSignIn.Row.ndDate;
+            int ndDate = cSignIn.Row.ndDate;
             // The caller's minimum is overwritten, so the procedure always gets 0 as the minimum
             // length; only the maximum is passed through.
             nMinMinutes = 0;
@@ -361,7 +361,7 @@ namespace RALVONO.Staff.StaffSignIn
             // local list still shows the employee as signed in.
             _dsSignIn.VSignIns.Rows.Remove(cSignIn.Row);
             _dsSignIn.AcceptChanges();
-            NotifyAfterSignOut(nEmpID, (int)dDate, sLabel);
+            NotifyAfterSignOut(nEmpID, ndDate, sLabel);
 
         }
 
@@ -664,8 +664,7 @@ namespace RALVONO.Staff.StaffSignIn
             get
             {
 
-                string[] array = {};
-                return array;
+                return new string[] {};
             }
         }
 

@@ -235,14 +235,14 @@ namespace RALVONO.Staff.StaffSignIn
 
                 switch (nRes)
                 {
-                    case 1:
+                    case (int)CSignInContainer.SignInResult.SignedInOK:
 
                         break;
-                    case 2:
+                    case (int)CSignInContainer.SignInResult.CodeNotValid:
                         sError = ml.ml_string(32, "Kodeord er ikke genkendt");
                         return false;
 
-                    case 4:
+                    case (int)CSignInContainer.SignInResult.WorkFunctionRequired:
 
                         SignInApp.Container.UpdateWorkFunctions(SignInApp.Settings.TopWorkPlaceID);
 
@@ -311,7 +311,7 @@ namespace RALVONO.Staff.StaffSignIn
                         }
                         break;
 
-                    case 3:
+                    case (int)CSignInContainer.SignInResult.WorkPlaceRequired:
 
                         SignInApp.Container.UpdateWorkPlaces(SignInApp.Settings.TopWorkPlaceID, true);
                         // With exactly one workplace there is nothing to choose from, so the
@@ -499,7 +499,7 @@ namespace RALVONO.Staff.StaffSignIn
         /// <summary>
         /// Brings all signed in employees, breaks and planned WF on screen
         /// </summary>
-        private void RefreshSignedInPlanel()
+        private void RefreshSignedInPanel()
         {
             // The entries are disposed as they leave the panel, so their handles are freed.
             while (panelSignedIn.Controls.Count > 0)
@@ -542,7 +542,7 @@ namespace RALVONO.Staff.StaffSignIn
                     if (SignInApp.IsOffline == true && vsiRow.nCurrentStatus.Equals((byte)RALVONO.Staff.Shared.SignInStatus.OnBreak))
                     {
                         // First, let's find the offline break start action
-                        DataRow[] rows = ((DataTable)ContSignIns.OfflineActions).Select("nEmpID = " + vsiRow.nEmpID);
+                        DataRow[] rows = ContSignIns.OfflineActions.Select("nEmpID = " + vsiRow.nEmpID);
 
                         DateTime lastBreakTime = DateTime.MinValue;
 
@@ -727,7 +727,7 @@ namespace RALVONO.Staff.StaffSignIn
                 ContSignIns.AfterEndBreak += new StringEventHandler(_contSignIns_AfterEndBreak);
                 SignInApp.OnlineStatusChanged += new CSignInApp.OnlineStatusChangedDelegate(OnlineStatusChangedEventHandler);
 
-                // Sorting the default view decides the order in which RefreshSignedInPlanel adds
+                // Sorting the default view decides the order in which RefreshSignedInPanel adds
                 // employees.
                 switch (Settings.SignInSort)
                 {
@@ -774,7 +774,7 @@ namespace RALVONO.Staff.StaffSignIn
                 if (SignInApp.IsOffline == false)
                     UpdateSignIns();
 
-                RefreshSignedInPlanel();
+                RefreshSignedInPanel();
 
                 // Server time is resynced whenever the Windows clock is changed, as well as
                 // hourly. Otherwise the stored offset would be wrong by the size of the change.
@@ -837,7 +837,7 @@ namespace RALVONO.Staff.StaffSignIn
         {
             try
             {
-                RefreshSignedInPlanel();
+                RefreshSignedInPanel();
                 if (_bForcedSignOut == false)
                     ShowSplashMessage(MessageStatus.Info, e.Label + ml.ml_string(36,": Pause afsluttet"));
 
@@ -852,7 +852,7 @@ namespace RALVONO.Staff.StaffSignIn
         {
             try
             {
-                RefreshSignedInPlanel();
+                RefreshSignedInPanel();
                 ShowSplashMessage(MessageStatus.Info, e.Label + ml.ml_string(37,": Pause startet"));
             }
             catch (Exception ex)
@@ -878,10 +878,10 @@ namespace RALVONO.Staff.StaffSignIn
                         DisplayPanel(DisplayPanelEnum.CustomUserControls);
                     }
                     else
-                        RefreshSignedInPlanel();
+                        RefreshSignedInPanel();
                 }
                 else
-                    RefreshSignedInPlanel();
+                    RefreshSignedInPanel();
             }
             catch (Exception ex)
             {
@@ -914,7 +914,7 @@ namespace RALVONO.Staff.StaffSignIn
 
                 switch (row.nControlType)
                 {
-                    case 4: // Label
+                    case (byte)SignInControlControlType.Label:
                         Label lbl = new Label();
                         lbl.Text = row.sText;
                         lbl.Location = new Point(100, nY);
@@ -923,7 +923,7 @@ namespace RALVONO.Staff.StaffSignIn
                         nY += nYdist;
                         break;
 
-                    case 5: // Button
+                    case (byte)SignInControlControlType.Button:
                         Button btn = new Button();
                         btn.Text = row.sText;
                         btn.AutoSize = true;
@@ -937,7 +937,7 @@ namespace RALVONO.Staff.StaffSignIn
                         nY += nYdist;
                         break;
 
-                    case 6: // CheckBox
+                    case (byte)SignInControlControlType.CheckBox:
                         CheckBox cb = new CheckBox();
                         cb.Text = row.sText;
                         cb.AutoSize = true;
@@ -948,7 +948,7 @@ namespace RALVONO.Staff.StaffSignIn
                         nY += nYdist;
                         break;
 
-                    case 7: // Label with TextBox
+                    case (byte)SignInControlControlType.Text: // Label with TextBox
                         Label lb = new Label();
                         lb.Text = row.sText;
                         lb.Location = new Point(100, nY);
@@ -1001,7 +1001,7 @@ namespace RALVONO.Staff.StaffSignIn
             _tmrUserControlDelay.Stop();
             InsertAnyUserMessages();
 
-            RefreshSignedInPlanel();
+            RefreshSignedInPanel();
         }
 
         private void tmUserControlDelay_Tick(object sender, System.EventArgs e)
@@ -1011,7 +1011,7 @@ namespace RALVONO.Staff.StaffSignIn
 
             InsertAnyUserMessages();
 
-            RefreshSignedInPlanel();
+            RefreshSignedInPanel();
         }
 
         private void InsertAnyUserMessages()
@@ -1074,7 +1074,7 @@ namespace RALVONO.Staff.StaffSignIn
                 // time range, and other types show the plan type name.
                 if (ContSignIns.VPlan.Rows.Count > 0)
                 {
-                    if (ContSignIns.VPlan[0].nPlanTypeID == 4) // Normal work day
+                    if (ContSignIns.VPlan[0].nPlanTypeID == (int)PlanType.Work)
                     {
                         plTime =
                             CDT.FromPackedTime(ContSignIns.VPlan[0].ntBegin).ToString("HH:mm") + "-" +
@@ -1120,10 +1120,10 @@ namespace RALVONO.Staff.StaffSignIn
                         DisplayPanel(DisplayPanelEnum.CustomUserControls);
                     }
                     else
-                        RefreshSignedInPlanel();
+                        RefreshSignedInPanel();
                 }
                 else
-                    RefreshSignedInPlanel();
+                    RefreshSignedInPanel();
             }
             catch (Exception ex)
             {
@@ -1174,7 +1174,7 @@ namespace RALVONO.Staff.StaffSignIn
                     }
 
                     if (UpdateSignIns())
-                        RefreshSignedInPlanel();
+                        RefreshSignedInPanel();
 
                     lbUpdating.Visible = false;
                 }
@@ -1219,7 +1219,7 @@ namespace RALVONO.Staff.StaffSignIn
             {
                 if (UpdateSignIns())
                 {
-                    RefreshSignedInPlanel();
+                    RefreshSignedInPanel();
                 }
             }
             catch (Exception ex)
@@ -1698,7 +1698,7 @@ namespace RALVONO.Staff.StaffSignIn
                 #endregion
             }
 
-            this.RefreshSignedInPlanel();
+            this.RefreshSignedInPanel();
             // The freeze is cleared before ResetState, because otherwise the reset would return
             // early and leave the offline panel showing.
             _freezeDynamicPanelView = false;

@@ -120,7 +120,7 @@ namespace RALVONO.Staff.StaffSignIn
 			        // database did not; anything else, including an exception, counts as a
 			        // failure.
 			        int result = this.app.DALC.TestConnection();
-			        if (result == 2)
+			        if (result == Shared.ConnectType.Online)
 			        {
 			            worker.ReportProgress(0, "Forbindelse oprettet til:" + config.getUrlLabelByUrlID(currentUrlID) + "!");
 			            ConnectionResolution = ConnectionResolutionEnum.Standard;

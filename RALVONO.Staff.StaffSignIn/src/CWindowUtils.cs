@@ -13,7 +13,7 @@ namespace RALVONO.Staff.StaffSignIn
 		{
 			// Insert-after handle 1 is HWND_BOTTOM, so the form moves beneath other windows;
 			// 0x0040 shows it.
-			SetWindowPos(form.Handle, (int)0x0001, form.Left, form.Top, form.Width, form.Height, (int)0x0040);
+			SetWindowPos(form.Handle, 0x0001, form.Left, form.Top, form.Width, form.Height, 0x0040);
 		}
 	}
 }

@@ -152,8 +152,8 @@ namespace RALVONO.Staff.StaffSignIn
             }
 
             // The handlers are attached on every call, so InitializeData is meant to run once.
-            bgwCheckOnlineStatus.DoWork += new DoWorkEventHandler(bwgCheckOnlineStatus_Work);
-            bgwCheckOnlineStatus.RunWorkerCompleted += bwgCheckOnlineStatus_WorKCompleted;
+            bgwCheckOnlineStatus.DoWork += new DoWorkEventHandler(bgwCheckOnlineStatus_Work);
+            bgwCheckOnlineStatus.RunWorkerCompleted += bgwCheckOnlineStatus_WorkCompleted;
 
 
         }
@@ -314,7 +314,7 @@ namespace RALVONO.Staff.StaffSignIn
             setUpdateUserDataTimerToNextDay();
         }
 
-        void bwgCheckOnlineStatus_Work(object sender, DoWorkEventArgs doWorkEventArgs)
+        void bgwCheckOnlineStatus_Work(object sender, DoWorkEventArgs doWorkEventArgs)
         {
             doWorkEventArgs.Result = false;
 
@@ -352,7 +352,7 @@ namespace RALVONO.Staff.StaffSignIn
             }
         }
 
-        void bwgCheckOnlineStatus_WorKCompleted(object sender, RunWorkerCompletedEventArgs runWorkerCompletedEventArgs)
+        void bgwCheckOnlineStatus_WorkCompleted(object sender, RunWorkerCompletedEventArgs runWorkerCompletedEventArgs)
         {
             try
             {

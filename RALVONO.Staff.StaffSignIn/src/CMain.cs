@@ -304,7 +304,7 @@ namespace RALVONO.Staff.StaffSignIn
                             {
                                 object[] arLogActionParams =
                                 {
-                                    "@nUserID", 1, "@guidInst", app.Settings.GuidClient, "@nLogType", (byte)17, "@sMsg", "Auto: Signin klient har været i offline tilstand fra " + offlineEndTime.Value.ToString("dd-MM-yyyy HH:mm:ss") + " til " + DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss") + ". " + app.Container.OfflineActions.Rows.Count + " signin aktioner er blevet registreret i den periode", "@nWorkPlaceID", app.Settings.AllowedWorkPlaceID
+                                    "@nUserID", 1, "@guidInst", app.Settings.GuidClient, "@nLogType", (byte)LogType.SignInClientStatusChange, "@sMsg", "Auto: Signin klient har været i offline tilstand fra " + offlineEndTime.Value.ToString("dd-MM-yyyy HH:mm:ss") + " til " + DateTime.Now.ToString("dd-MM-yyyy HH:mm:ss") + ". " + app.Container.OfflineActions.Rows.Count + " signin aktioner er blevet registreret i den periode", "@nWorkPlaceID", app.Settings.AllowedWorkPlaceID
                                 };
                                 app.DALC.ExecuteNonQuery("ralvono_DoLogAction", arLogActionParams);
                             }
@@ -593,8 +593,8 @@ namespace RALVONO.Staff.StaffSignIn
                     ApplicationDeployment ad = ApplicationDeployment.CurrentDeployment;
                     if (ad.IsFirstRun)
                     {
-                        string sNewsName = "StaffSignIn3.appref-ms";
-                        string sFinalName = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + @"\" + sNewsName;
+                        string sNewName = "StaffSignIn3.appref-ms";
+                        string sFinalName = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + @"\" + sNewName;
 
                         // Create a shortcut name if not exists
                         if (File.Exists(sFinalName))

@@ -36,11 +36,7 @@ namespace RALVONO.Staff.StaffSignIn
         public int TouchDigitCnt { get { return GetInt("TouchDigitCnt", 0); } }
         public int AllowedWorkPlaceID { get { return GetInt("AllowedWorkPlaceID"); } }
         public bool DisplayFingerprint { get { return GetBool("DisplayFingerprint"); } }
-        /// <summary>
-        /// The property name and the stored key are spelled differently; the key is
-        /// "MatchingThreshold".
-        /// </summary>
-        public int MachingThreshold { get { return GetInt("MatchingThreshold"); } }
+        public int MatchingThreshold { get { return GetInt("MatchingThreshold"); } }
         /// <summary>
         /// The byte cast keeps only the low byte, so a stored 300 reads as 44.
         /// </summary>

@@ -30,7 +30,7 @@ namespace RALVONO.Staff.StaffSignIn
 		{
 			get
 			{
-				return new CDT(this._rwSignIn.ndDate, (int)this._rwSignIn.ntBegin);
+				return new CDT(this._rwSignIn.ndDate, this._rwSignIn.ntBegin);
 			}
 		}
 
